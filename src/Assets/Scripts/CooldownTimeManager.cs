@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class CooldownTimeManager : MonoBehaviour
+{
+    private System.DateTime currentDate;
+
+    public string saveLocation;
+
+    public float CheckDate()
+    {
+        currentDate = System.DateTime.Now;
+
+        var oldDate = System.DateTime.FromBinary(System.Convert.ToInt64(PlayerPrefs.GetString(saveLocation, "1")));
+
+        var sinceTime = ((float)currentDate.Subtract(oldDate).TotalSeconds);
+
+        return sinceTime;
+    }
+
+    public void SaveDate()
+    {
+        var today = System.DateTime.Now;
+
+        PlayerPrefs.SetString(saveLocation, today.ToBinary().ToString());
+    }
+}
