@@ -93,7 +93,7 @@ namespace BelteLio.Ads
         // Use this for initialization
         void Start()
         {
-            ads = new VivoAds();
+            ads = new HuaweiAds();
 
             ads.CreatePay();
             ads.SetCheckPayOffine(CheckPay);

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class WorldLockedInfoPanelUI : MonoBehaviour
 {
-    public WorldsData worldData;
+    public worldData worldData;
     public Text starsAmountText;
     public Text cashAmountText;
 }

@@ -1,0 +1,20 @@
+using System;
+using UnityEngine;
+
+public static class Program
+{
+    public static void Main()
+    {
+        Host.RegisterScenes();
+        Engine.LoadScene("MainMenu");
+        string line;
+        while (!Application.isQuitting && (line = Console.ReadLine()) != null && line.Trim() != "quit")
+        {
+            string output = Host.Execute(line);
+            if (output.Length > 0)
+            {
+                Console.WriteLine(output);
+            }
+        }
+    }
+}

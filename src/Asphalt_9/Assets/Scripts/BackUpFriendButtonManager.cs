@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BackUpFriendButtonManager : MonoBehaviour
+{
+    public Friend[] friends;
+}

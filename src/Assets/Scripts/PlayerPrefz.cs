@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public static class PlayerPrefz
+{
+    public static bool GetBool(string key, bool defaultValue = false)
+    {
+        return PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) != 0;
+    }
+
+    public static void SetBool(string key, bool value)
+    {
+        PlayerPrefs.SetInt(key, value ? 1 : 0);
+    }
+}

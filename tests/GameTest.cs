@@ -1,0 +1,36 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+    readonly string dataPath = Path.Combine(Path.GetTempPath(), "bvz-test-" + Guid.NewGuid().ToString("N"));
+
+    protected GameTest()
+    {
+        Environment.SetEnvironmentVariable("BABLOOS_DATA_PATH", dataPath);
+        Engine.Reset();
+        Host.RegisterScenes();
+    }
+
+    protected static string Run(string command)
+    {
+        string output = Host.Execute(command);
+        Assert.DoesNotContain("host:", output);
+        return output;
+    }
+
+    protected static T Get<T>(string path, string member)
+    {
+        return (T)Host.Get(path, member);
+    }
+
+    public void Dispose()
+    {
+        Engine.Reset();
+        Directory.Delete(dataPath, true);
+    }
+}
