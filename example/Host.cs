@@ -98,10 +98,11 @@ public static class Host
         return go;
     }
 
-    static Component Component(string path, string member, out string name)
+    static object Component(string path, string member, out string name)
     {
         int dot = member.IndexOf('.');
-        Component component = Object(path).GetComponent(member.Substring(0, dot));
+        GameObject go = Object(path);
+        object component = member.StartsWith("GameObject.") ? go : go.GetComponent(member.Substring(0, dot));
         if (component == null)
         {
             throw new ArgumentException("no component " + member.Substring(0, dot) + " on " + path);
@@ -114,7 +115,7 @@ public static class Host
     {
         string[] parts = rest.Split(new[] { ' ' }, 2);
         string name;
-        Component component = Component(path, parts[0], out name);
+        object component = Component(path, parts[0], out name);
         int count = parts.Length > 1 ? 1 : 0;
         MethodInfo method = Array.Find(component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic),
             m => m.Name == name && m.GetParameters().Length >= count && Array.TrueForAll(m.GetParameters(), p => p.Position < count || typeof(Delegate).IsAssignableFrom(p.ParameterType)));
@@ -167,7 +168,7 @@ public static class Host
     public static object Get(string path, string member)
     {
         string name;
-        Component component = Component(path, member, out name);
+        object component = Component(path, member, out name);
         object value = component;
         foreach (string part in name.Split('.'))
         {

@@ -6,7 +6,7 @@ public static class Program
     public static void Main()
     {
         Host.RegisterScenes();
-        Engine.LoadScene("MainMenu");
+        Host.Execute("load MainMenu");
         string line;
         while (!Application.isQuitting && (line = Console.ReadLine()) != null && line.Trim() != "quit")
         {

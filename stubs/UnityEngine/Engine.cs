@@ -46,11 +46,6 @@ namespace UnityEngine
             builders[name] = build;
         }
 
-        public static string ActiveScene
-        {
-            get { return activeScene; }
-        }
-
         public static void MakePrefab(GameObject go)
         {
             go.prefab = true;
@@ -114,6 +109,7 @@ namespace UnityEngine
                     go.Activated();
                 }
             }
+            DestroyDue();
         }
 
         internal static void RequestScene(string name, AsyncOperation operation)
@@ -194,14 +190,7 @@ namespace UnityEngine
                 }
             }
             Broadcast("LateUpdate");
-            foreach (KeyValuePair<Object, float> d in destroys.ToArray())
-            {
-                if (Time.time >= d.Value || d.Value <= 0)
-                {
-                    destroys.Remove(d);
-                    DestroyNow(d.Key);
-                }
-            }
+            DestroyDue();
             if (pendingScene != null)
             {
                 string name = pendingScene;
@@ -212,6 +201,18 @@ namespace UnityEngine
                 if (operation != null)
                 {
                     operation.isDone = true;
+                }
+            }
+        }
+
+        static void DestroyDue()
+        {
+            foreach (KeyValuePair<Object, float> d in destroys.ToArray())
+            {
+                if (Time.time >= d.Value)
+                {
+                    destroys.Remove(d);
+                    DestroyNow(d.Key);
                 }
             }
         }

@@ -215,11 +215,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public bool CompareTag(string value)
-        {
-            return tag == value;
-        }
-
         public static GameObject FindGameObjectWithTag(string tag)
         {
             GameObject[] all = FindGameObjectsWithTag(tag);
@@ -286,11 +281,6 @@ namespace UnityEngine
         {
             return owner.GetComponentInParent<T>();
         }
-
-        public bool CompareTag(string value)
-        {
-            return owner.tag == value;
-        }
     }
 
     public class Behaviour : Component
@@ -321,7 +311,6 @@ namespace UnityEngine
         internal IEnumerator routine;
         internal object waitingFor;
         internal bool done;
-        internal string methodName;
         internal int frame;
     }
 
@@ -394,37 +383,16 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName)
         {
-            Coroutine c = StartCoroutine((IEnumerator)Send(methodName));
-            c.methodName = methodName;
-            return c;
+            return StartCoroutine((IEnumerator)Send(methodName));
         }
 
-        public void StopCoroutine(Coroutine routine)
+        internal void StopAllCoroutines()
         {
-            if (routine != null)
+            foreach (Coroutine c in coroutines)
             {
-                routine.done = true;
-                coroutines.Remove(routine);
+                c.done = true;
             }
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine c in coroutines.ToArray())
-            {
-                if (c.methodName == methodName)
-                {
-                    StopCoroutine(c);
-                }
-            }
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine c in coroutines.ToArray())
-            {
-                StopCoroutine(c);
-            }
+            coroutines.Clear();
         }
 
         public void Invoke(string methodName, float time)
@@ -435,16 +403,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             invocations.Add(new Engine.Invocation(methodName, Time.time + time, repeatRate));
-        }
-
-        public void CancelInvoke()
-        {
-            invocations.Clear();
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            invocations.RemoveAll(i => i.method == methodName);
         }
     }
 }

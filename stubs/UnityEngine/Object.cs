@@ -82,7 +82,7 @@ namespace UnityEngine
                 }
                 foreach (Component c in go.components)
                 {
-                    if (c is T && (!(c is Behaviour) || ((Behaviour)c).enabled))
+                    if (c is T)
                     {
                         return (T)(object)c;
                     }
@@ -277,22 +277,6 @@ namespace UnityEngine
         }
 
         public SpaceAttribute(float height)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class RangeAttribute : Attribute
-    {
-        public RangeAttribute(float min, float max)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TooltipAttribute : Attribute
-    {
-        public TooltipAttribute(string tooltip)
         {
         }
     }

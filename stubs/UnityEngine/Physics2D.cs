@@ -75,11 +75,9 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1f;
-
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
         {
-            velocity += mode == ForceMode2D.Impulse ? force / mass : force / mass * Engine.FrameTime;
+            velocity += mode == ForceMode2D.Impulse ? force : force * Engine.FrameTime;
         }
     }
 

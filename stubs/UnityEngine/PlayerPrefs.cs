@@ -23,8 +23,7 @@ namespace UnityEngine
             {
                 foreach (KeyValuePair<string, JToken> pair in JObject.Parse(File.ReadAllText(FilePath)))
                 {
-                    values[pair.Key] = pair.Value.Type == JTokenType.Integer ? (object)pair.Value.Value<int>()
-                        : pair.Value.Type == JTokenType.Float ? (object)pair.Value.Value<float>() : pair.Value.Value<string>();
+                    values[pair.Key] = pair.Value.Type == JTokenType.Integer ? (object)pair.Value.Value<int>() : pair.Value.Value<string>();
                 }
             }
         }
@@ -50,10 +49,8 @@ namespace UnityEngine
         }
 
         public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-        public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
         public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
 
         public static bool HasKey(string key)
@@ -63,12 +60,6 @@ namespace UnityEngine
                 Load();
             }
             return values.ContainsKey(key);
-        }
-
-        public static void DeleteAll()
-        {
-            values = new Dictionary<string, object>();
-            Save();
         }
 
         public static void Save()

@@ -34,7 +34,6 @@ namespace UnityEngine
         public void SetBool(string name, bool value) { Set(name, value); }
         public void SetFloat(string name, float value) { Set(name, value); }
         public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
-        public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
     }
 
     public class AudioClip : Object

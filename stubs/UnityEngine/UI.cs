@@ -6,7 +6,6 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public bool raycastTarget = true;
-        public Color color = new Color(1, 1, 1);
 
         public RectTransform rectTransform
         {

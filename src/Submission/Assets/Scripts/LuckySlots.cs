@@ -254,9 +254,8 @@ public class LuckySlots : MonoBehaviour
             if (p.tag == golddAmount)
             {
                 amount = p.amount;
+                image = p.image;
             }
-
-            image = p.image;
         }
 
         int totalCoins = PlayerData.Instance.playerCoins + amount;
