@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +14,8 @@ public abstract class GameTest : IDisposable
     {
         Environment.SetEnvironmentVariable("BABLOOS_DATA_PATH", dataPath);
         Engine.Reset();
+        typeof(Configurations).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        PlayerData.loadStype = 0;
         Host.RegisterScenes();
     }
 
