@@ -71,6 +71,7 @@ namespace UnityEngine
             activeScene = "";
             Time.time = 0;
             Time.timeScale = 1;
+            Application.isQuitting = false;
             Input.Clear();
             AndroidActivity.Current.Reset();
             PlayerPrefs.Load();
