@@ -17,7 +17,7 @@ namespace UnityEngine
         static List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
         static List<Action> posted = new List<Action>();
         static HashSet<Collider2D[]> contacts = new HashSet<Collider2D[]>();
-        static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static Dictionary<Tuple<Type, string, int>, MethodInfo> methods = new Dictionary<Tuple<Type, string, int>, MethodInfo>();
         static string pendingScene;
         static AsyncOperation pendingOperation;
         internal static string activeScene = "";
@@ -155,7 +155,8 @@ namespace UnityEngine
             {
                 action();
             }
-            foreach (MonoBehaviour b in Behaviours())
+            List<MonoBehaviour> behaviours = Behaviours();
+            foreach (MonoBehaviour b in behaviours)
             {
                 if (!b.startCalled && b.enabled && b.awakeCalled && b.gameObject.activeInHierarchy)
                 {
@@ -164,8 +165,8 @@ namespace UnityEngine
                 }
             }
             Physics2D.Simulate(contacts);
-            Broadcast("Update");
-            foreach (MonoBehaviour b in Behaviours())
+            Broadcast(behaviours, "Update");
+            foreach (MonoBehaviour b in behaviours)
             {
                 foreach (Coroutine c in b.coroutines.ToArray())
                 {
@@ -190,7 +191,7 @@ namespace UnityEngine
                     }
                 }
             }
-            Broadcast("LateUpdate");
+            Broadcast(behaviours, "LateUpdate");
             DestroyDue();
             if (pendingScene != null)
             {
@@ -223,9 +224,9 @@ namespace UnityEngine
             posted.Add(action);
         }
 
-        static void Broadcast(string message)
+        static void Broadcast(List<MonoBehaviour> behaviours, string message)
         {
-            foreach (MonoBehaviour b in Behaviours())
+            foreach (MonoBehaviour b in behaviours)
             {
                 if (b.startCalled && b.enabled && b.gameObject.activeInHierarchy && !b.destroyed)
                 {
@@ -292,7 +293,7 @@ namespace UnityEngine
 
         internal static MethodInfo FindMethod(Type type, string name, int parameters)
         {
-            string key = type.FullName + "." + name + "/" + parameters;
+            Tuple<Type, string, int> key = Tuple.Create(type, name, parameters);
             MethodInfo found;
             if (!methods.TryGetValue(key, out found))
             {
