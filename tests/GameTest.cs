@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -9,6 +10,7 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
     readonly string dataPath = Path.Combine(Path.GetTempPath(), "bvz-test-" + Guid.NewGuid().ToString("N"));
+    protected readonly List<string> Log = new List<string>();
 
     protected GameTest()
     {
@@ -17,6 +19,7 @@ public abstract class GameTest : IDisposable
         typeof(Configurations).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         PlayerData.loadStype = 0;
         Host.RegisterScenes();
+        Debug.logged += Log.Add;
     }
 
     protected static string Run(string command)
@@ -33,6 +36,7 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
+        Debug.logged -= Log.Add;
         Engine.Reset();
         Directory.Delete(dataPath, true);
     }
