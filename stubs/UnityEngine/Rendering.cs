@@ -17,23 +17,9 @@ namespace UnityEngine
     {
         Dictionary<string, object> parameters = new Dictionary<string, object>();
 
-        public static event System.Action<Animator, string> parameterSet;
-
-        public float speed = 1f;
-
-        void Set(string name, object value)
-        {
-            parameters[name] = value;
-            if (parameterSet != null)
-            {
-                parameterSet(this, name);
-            }
-        }
-
-        public void SetTrigger(string name) { Set(name, true); }
-        public void SetBool(string name, bool value) { Set(name, value); }
-        public void SetFloat(string name, float value) { Set(name, value); }
-        public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
+        public void SetTrigger(string name) { parameters[name] = true; }
+        public void SetBool(string name, bool value) { parameters[name] = value; }
+        public void SetFloat(string name, float value) { parameters[name] = value; }
     }
 
     public class AudioClip : Object
