@@ -19,8 +19,7 @@ public class BackupTests : GameTest
     [Fact]
     public void FriendsCoolDownFromTheirSavedTimeAndSpeedUpForCash()
     {
-        PlayerPrefs.SetInt("FirstTimeRun", 0);
-        PlayerPrefs.SetInt("PlayerCash", 10);
+        Prepare(0, 10);
         SavedAgo("Rocky", 0);
         SavedAgo("T101", 1800);
         SavedAgo("Ninja", 3600);
@@ -51,8 +50,7 @@ public class BackupTests : GameTest
     [Fact]
     public void SpeedUpWithTooLittleCashOnlyLogs()
     {
-        PlayerPrefs.SetInt("FirstTimeRun", 0);
-        PlayerPrefs.SetInt("PlayerCash", 9);
+        Prepare(0, 9);
         SavedAgo("Ninja", 0);
         OpenBackup();
         Assert.False(Get<bool>("Canvas/Shop/Backup/Rock/Cooldown", "GameObject.activeSelf"));

@@ -29,6 +29,13 @@ public abstract class GameTest : IDisposable
         return output;
     }
 
+    protected static void Prepare(int coins, int cash)
+    {
+        PlayerPrefs.SetInt("FirstTimeRun", 0);
+        PlayerPrefs.SetInt("PlayerCoins", coins);
+        PlayerPrefs.SetInt("PlayerCash", cash);
+    }
+
     protected static T Get<T>(string path, string member)
     {
         return (T)Host.Get(path, member);

@@ -43,9 +43,7 @@ public class LegacyTests : GameTest
     [Fact]
     public void WeaponCardUpgradesAndUnlocksIntoItsFileWhichTheNextStartReads()
     {
-        PlayerPrefs.SetInt("FirstTimeRun", 0);
-        PlayerPrefs.SetInt("PlayerCoins", 500);
-        PlayerPrefs.SetInt("PlayerCash", 100);
+        Prepare(500, 100);
         Run("load MainMenu");
         Run("call Canvas MenuUI.ShowPanel 3");
         Assert.Contains("Error: File not found", Log);
@@ -71,9 +69,7 @@ public class LegacyTests : GameTest
     [Fact]
     public void WeaponCardWithTooLittleMoneyOnlyLogs()
     {
-        PlayerPrefs.SetInt("FirstTimeRun", 0);
-        PlayerPrefs.SetInt("PlayerCoins", 99);
-        PlayerPrefs.SetInt("PlayerCash", 499);
+        Prepare(99, 499);
         Run("load MainMenu");
         Run("call Canvas MenuUI.ShowPanel 3");
         Run("call Canvas/WeaponCard Weapon.UpgradeWithCash");

@@ -12,11 +12,10 @@ public class LuckySlotsTests : GameTest
         Run("call Canvas/LuckySlots LuckySlots.Spin");
     }
 
-    static void Prepare(int freeSpins, int cash)
+    static void OpenSlots(int freeSpins, int cash)
     {
-        PlayerPrefs.SetInt("FirstTimeRun", 0);
+        Prepare(0, cash);
         PlayerPrefs.SetInt("FreeSpins", freeSpins);
-        PlayerPrefs.SetInt("PlayerCash", cash);
         Run("load MainMenu");
         Run("call Canvas MenuUI.ShowScreen 4");
     }
@@ -39,7 +38,7 @@ public class LuckySlotsTests : GameTest
     [Fact]
     public void WithoutFreeSpinsASpinCostsOneCashAndWithoutCashItOnlyLogs()
     {
-        Prepare(0, 1);
+        OpenSlots(0, 1);
         Assert.DoesNotContain("Canvas/LuckySlots/FreeSpin [", Run("show"));
         SpinTo(48, -48);
         Assert.Equal(0, PlayerPrefs.GetInt("PlayerCash"));
@@ -54,7 +53,7 @@ public class LuckySlotsTests : GameTest
     [Fact]
     public void CashCoinAndBoosterPrizesLandInTheSavedGame()
     {
-        Prepare(3, 0);
+        OpenSlots(3, 0);
         SpinTo(-48, -48);
         Run("wait 6.1");
         Assert.Contains(PlayerPrefs.GetInt("PlayerCash"), new[] { 1, 3, 5, 10 });

@@ -3,13 +3,6 @@ using Xunit;
 
 public class ShopTests : GameTest
 {
-    static void Prepare(int coins, int cash)
-    {
-        PlayerPrefs.SetInt("FirstTimeRun", 0);
-        PlayerPrefs.SetInt("PlayerCoins", coins);
-        PlayerPrefs.SetInt("PlayerCash", cash);
-    }
-
     static bool Active(string path)
     {
         return Get<bool>(path, "GameObject.activeSelf");
