@@ -78,7 +78,7 @@ namespace UnityEngine
                 return null;
             }
             JObject root = JObject.Parse(File.ReadAllText(file));
-            Type type = typeof(Resources).Assembly.GetType((string)root["type"]);
+            Type type = null;
             foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
             {
                 type = type ?? assembly.GetType((string)root["type"]);

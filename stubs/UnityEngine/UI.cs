@@ -1,5 +1,4 @@
 // Stand-in for Unity's UI and event system: the values the scripts set and read; the host delivers pointer events.
-using System.Collections.Generic;
 
 namespace UnityEngine.UI
 {

@@ -28,23 +28,29 @@ public class AudioManager : MonoBehaviour
 
     public void PlaySound(string name)
     {
-        Sound s = System.Array.Find(sounds, sound => sound.name == name);
-        if (s == null)
+        Sound s = Find(name);
+        if (s != null)
         {
-            Debug.LogWarning("Sound " + name + " not found");
-            return;
+            s.source.Play();
         }
-        s.source.Play();
     }
 
     public void StopSound(string name)
+    {
+        Sound s = Find(name);
+        if (s != null)
+        {
+            s.source.Stop();
+        }
+    }
+
+    Sound Find(string name)
     {
         Sound s = System.Array.Find(sounds, sound => sound.name == name);
         if (s == null)
         {
             Debug.LogWarning("Sound " + name + " not found");
-            return;
         }
-        s.source.Stop();
+        return s;
     }
 }
