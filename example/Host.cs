@@ -14,6 +14,7 @@ public static class Host
     public static void RegisterScenes()
     {
         Engine.RegisterScene("MainMenu", MainMenuScene.Build);
+        Engine.RegisterScene("World1", World1Scene.Build);
     }
 
     public static string Execute(string line)
@@ -224,6 +225,11 @@ public static class Host
             if (image != null && image.enabled && image.sprite != null)
             {
                 screen.AppendLine(Engine.Path(go) + " [" + image.sprite.name + "]");
+            }
+            SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
+            if (sprite != null && sprite.enabled && sprite.sprite != null)
+            {
+                screen.AppendLine(Engine.Path(go) + " [" + sprite.sprite.name + "] at " + Format((Vector2)go.transform.position));
             }
             MenuUI menu = go.GetComponent<MenuUI>();
             if (menu != null)

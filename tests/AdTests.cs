@@ -19,10 +19,10 @@ public class AdTests : GameTest
         {
             foreach (string step in new[] { "Create", "Load", "Show", "Close" })
             {
-                Run("call MenuManager AdsManager." + step + ad);
+                Run("call AdsManager AdsManager." + step + ad);
             }
         }
-        Run("call MenuManager AdsManager.ExitGame");
+        Run("call AdsManager AdsManager.ExitGame");
         Assert.Equal(new[] { "CreatePay", "GetOrderDetail", "CreateBanner", "LoadBanner", "ShowBanner", "CloseBanner",
             "CreateInterstitial", "LoadInterstitial", "IsInterstitialLoaded", "CloseInterstitial",
             "CreateVideo", "LoadVideo", "IsVideoLoaded", "CloseVideo",
@@ -30,7 +30,7 @@ public class AdTests : GameTest
             AndroidActivity.Current.Calls.Select(c => c.Method).Distinct());
 
         Assert.False(Application.isQuitting);
-        Run("call MenuManager AdsManager.QuitApplication");
+        Run("call AdsManager AdsManager.QuitApplication");
         Assert.True(Application.isQuitting);
     }
 
@@ -61,7 +61,7 @@ public class AdTests : GameTest
     public void ShownAdRunsItsCallbackOnlyWhenItsOwnEventArrives()
     {
         Run("load MainMenu");
-        BaseAds ads = Get<BaseAds>("MenuManager", "AdsManager.ads");
+        BaseAds ads = Get<BaseAds>("AdsManager", "AdsManager.ads");
         int rewarded = 0;
         int refused = 0;
         int interstitial = 0;

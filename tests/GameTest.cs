@@ -36,6 +36,30 @@ public abstract class GameTest : IDisposable
         PlayerPrefs.SetInt("PlayerCash", cash);
     }
 
+    protected static void Play(int world, int level)
+    {
+        Run("load MainMenu");
+        Run("level " + world + " " + level);
+    }
+
+    protected static Enemy ZombieInFront(float seconds)
+    {
+        Transform player = GameObject.FindGameObjectWithTag("Player").transform;
+        for (int frame = 0; frame < seconds * 60; frame++)
+        {
+            Engine.Step();
+            foreach (GameObject go in GameObject.FindGameObjectsWithTag("Enemy"))
+            {
+                Vector3 offset = go.transform.position - player.position;
+                if (go.GetComponent<Enemy>().timer <= 0 && offset.x > 0.5f && offset.x < 1.3f && Mathf.Abs(offset.y - 0.3f) < 0.9f)
+                {
+                    return go.GetComponent<Enemy>();
+                }
+            }
+        }
+        throw new Xunit.Sdk.XunitException("no zombie came in front of the player");
+    }
+
     protected static T Get<T>(string path, string member)
     {
         return (T)Host.Get(path, member);

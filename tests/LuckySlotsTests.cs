@@ -67,4 +67,21 @@ public class LuckySlotsTests : GameTest
         string won = Configurations.Instance.boosterData.Single(b => PlayerPrefs.GetInt("BOOSTER_" + b.name + "_AMOUNT") == 1).name;
         Assert.Contains("Canvas/LuckySlots/Win/Amount: " + won, Run("show"));
     }
+
+    [Fact]
+    public void AWeaponPrizeShowsTheGunAndUnlocksItInTheShop()
+    {
+        Run("load MainMenu");
+        Run("call Canvas MenuUI.ShowScreen 4");
+        Run("call Canvas/LuckySlots LuckySlots.WeaponPrize");
+        string screen = Run("show");
+        string won = screen.Split('\n').Single(l => l.StartsWith("Canvas/LuckySlots/Win/Amount: ")).Substring(30);
+        int id = System.Array.FindIndex(Configurations.Instance.gunData, g => g.name == won);
+        Assert.Contains("Canvas/LuckySlots/Win/Prize [" + Configurations.Instance.gunData[id].gunImage.name + "]", screen);
+        Assert.True(PlayerPrefz.GetBool(string.Format(Configurations.GUN_UNLOCKED, won)));
+
+        Run("call Canvas MenuUI.ShowScreen 2");
+        Run("call Canvas/Shop/Weapons/Slot1 GunSlotItem.GunSlotOnClick");
+        Assert.False(Get<bool>("Canvas/Shop/Guns/Gun" + (id + 1) + "/Lock", "GameObject.activeSelf"));
+    }
 }

@@ -35,7 +35,8 @@ public class MenuTests : GameTest
         Assert.DoesNotContain("Canvas/Shop/Weapons/", screen);
 
         Run("call Canvas MenuUI.SceneStartCoroutine 1");
-        Assert.Contains("Canvas/Loading/Text: Loading...", Run("show"));
+        Assert.Equal("World1", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.NotNull(Host.Object("GameManager"));
     }
 
     [Fact]

@@ -12,7 +12,7 @@ public class PaymentTests : GameTest
         Assert.Equal(new[] { "CreatePay", "GetOrderDetail" }, AndroidActivity.Current.Calls.Select(c => c.Method));
         Assert.IsType<ListenerProxy>(AndroidActivity.Current.Calls[0].Args[0]);
 
-        Run("call MenuManager AdsManager.PayLevel_9");
+        Run("call AdsManager AdsManager.PayLevel_9");
         Run("wait 0.1");
         AndroidCall pay = Assert.Single(AndroidActivity.Current.Calls, c => c.Method == "doPay");
         Assert.Equal(new object[] { "50.00", "购买现金", "55现金" }, pay.Args);

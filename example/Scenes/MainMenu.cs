@@ -35,7 +35,7 @@ public static class MainMenuScene
         GameObject manager = new GameObject("MenuManager") { tag = "MenuManager" };
         manager.AddComponent<LevelManager>();
         manager.AddComponent<PlayerData>();
-        manager.AddComponent<AdsManager>();
+        new GameObject("AdsManager").AddComponent<AdsManager>();
         GameObject audio = new GameObject("AudioManager") { tag = "AudioManager" };
         audio.AddComponent<AudioManager>().sounds = Array.ConvertAll(Sounds, s => new Sound
         {

@@ -68,7 +68,7 @@ public class PlayerController : MonoBehaviour {
 	{
 		playerAnimator.SetBool("GunHold", false);
 		MeleSelected = id;
-		if (meleSelect) Attack1();
+		if (MeleSelected) Attack1();
 	}
 
 	/// <summary>

@@ -277,7 +277,19 @@ public class LuckySlots : MonoBehaviour
 
     private void WeaponPrize()
     {
-     
+        GunData gun = Configurations.Instance.gunData[UnityEngine.Random.Range(0, Configurations.Instance.gunData.Length)];
+
+        PlayerPrefz.SetBool(string.Format(Configurations.GUN_UNLOCKED, gun.name), true);
+
+        youwonText.text = "你获得了一个";
+        amountText.text = gun.name;
+        amountText.gameObject.SetActive(true);
+        imageDisplay.sprite = gun.gunImage;
+        freeSpinWinText.SetActive(false);
+        imageLogo.gameObject.SetActive(false);
+        winDialog.SetActive(true);
+
+        AudioManager._instance.PlaySound("SlotWin");
     }
 
     private void FreeSpinPrize()

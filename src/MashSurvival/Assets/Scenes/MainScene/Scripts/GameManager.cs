@@ -612,7 +612,7 @@ public class GameManager : MonoBehaviour
                 break;
 
             case SubMissionType.TravelDistance:
-                if (DistanceCover() >= PlayerData.Instance.distanceToBeCovered)
+                if (DistanceCover() >= distanceToCover)
                 {
                     Mission2Done();
                 }
@@ -686,7 +686,7 @@ public class GameManager : MonoBehaviour
                 break;
 
             case SubMissionType.TravelDistance:
-                if (DistanceCover() >= PlayerData.Instance.distanceToBeCovered)
+                if (DistanceCover() >= distanceToCover)
                 {
                     Mission3Done();
                 }
