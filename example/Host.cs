@@ -15,6 +15,7 @@ public static class Host
     {
         Engine.RegisterScene("MainMenu", MainMenuScene.Build);
         Engine.RegisterScene("World1", World1Scene.Build);
+        Engine.RegisterScene("Prototype", PrototypeScene.Build);
     }
 
     public static string Execute(string line)

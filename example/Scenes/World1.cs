@@ -48,6 +48,10 @@ public static class World1Scene
         Barrier(new Vector3(-9, -17, 0));
         Barrier(new Vector3(-3, -17, 0));
         Environment();
+        World1Guns.Build();
+        World1Boosters.Build();
+        World1Friends.Build();
+        World1Scenery.Build();
     }
 
     static void Controls()

@@ -1,0 +1,9 @@
+using UnityEngine;
+using Make = Build;
+
+public static class PrototypeScene
+{
+    public static void Build()
+    {
+    }
+}

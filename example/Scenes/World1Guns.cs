@@ -1,0 +1,9 @@
+using UnityEngine;
+using Make = Build;
+
+public static class World1Guns
+{
+    public static void Build()
+    {
+    }
+}
