@@ -42,22 +42,33 @@ public abstract class GameTest : IDisposable
         Run("level " + world + " " + level);
     }
 
+    protected static void WaitUntil(Func<bool> condition, float seconds)
+    {
+        for (int frame = 0; !condition(); frame++)
+        {
+            Assert.True(frame < seconds * 60, "waited " + seconds + " s");
+            Engine.Step();
+        }
+    }
+
     protected static Enemy ZombieInFront(float seconds)
     {
         Transform player = GameObject.FindGameObjectWithTag("Player").transform;
-        for (int frame = 0; frame < seconds * 60; frame++)
-        {
-            Engine.Step();
-            foreach (GameObject go in GameObject.FindGameObjectsWithTag("Enemy"))
-            {
-                Vector3 offset = go.transform.position - player.position;
-                if (go.GetComponent<Enemy>().timer <= 0 && offset.x > 0.5f && offset.x < 1.3f && Mathf.Abs(offset.y - 0.3f) < 0.9f)
-                {
-                    return go.GetComponent<Enemy>();
-                }
-            }
-        }
-        throw new Xunit.Sdk.XunitException("no zombie came in front of the player");
+        GameObject zombie = null;
+        WaitUntil(() => (zombie = Array.Find(GameObject.FindGameObjectsWithTag("Enemy"), go => InFront(go.GetComponent<Enemy>(), player))) != null, seconds);
+        return zombie.GetComponent<Enemy>();
+    }
+
+    static bool InFront(Enemy zombie, Transform player)
+    {
+        Vector3 offset = zombie.transform.position - player.position;
+        return zombie.timer <= 0 && zombie.enemyHealth > 0 && offset.x > 0.5f && offset.x < 1.3f && Mathf.Abs(offset.y - 0.3f) < 0.9f;
+    }
+
+    protected static int Drops()
+    {
+        return Engine.SceneObjects().FindAll(go => go.name == "EnemyCoin(Clone)" || go.name == "CasinoChip(Clone)").Count
+            + GameManager.Instance.coins / 5 + PlayerPrefs.GetInt("FreeSpins") - 2;
     }
 
     protected static T Get<T>(string path, string member)

@@ -1,4 +1,4 @@
-// Stand-in for Unity's 2D physics: box colliders that overlap send trigger and collision messages, bodies moved by their velocity.
+// Stand-in for Unity's 2D physics: box colliders that overlap (a child's never with its parents') send trigger and collision messages, bodies moved by their velocity.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -121,14 +121,6 @@ namespace UnityEngine
 
         internal static void Simulate(HashSet<Collider2D[]> contacts)
         {
-            foreach (GameObject go in Engine.SceneObjects())
-            {
-                Rigidbody2D body = go.GetComponent<Rigidbody2D>();
-                if (body != null && go.activeInHierarchy)
-                {
-                    go.transform.position += (Vector3)(body.velocity * Time.deltaTime);
-                }
-            }
             List<Collider2D> colliders = Colliders();
             List<Collider2D[]> touching = new List<Collider2D[]>();
             for (int i = 0; i < colliders.Count; i++)
@@ -138,7 +130,7 @@ namespace UnityEngine
                 colliders[i].Bounds(out min, out max);
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
-                    if (colliders[i].gameObject != colliders[j].gameObject && colliders[j].Overlaps(min, max))
+                    if (!Attached(colliders[i].transform, colliders[j].transform) && !Attached(colliders[j].transform, colliders[i].transform) && colliders[j].Overlaps(min, max))
                     {
                         touching.Add(new Collider2D[] { colliders[i], colliders[j] });
                     }
@@ -165,6 +157,26 @@ namespace UnityEngine
                     Send(b, "OnCollisionStay2D", new Collision2D(a));
                 }
             }
+            foreach (GameObject go in Engine.SceneObjects())
+            {
+                Rigidbody2D body = go.GetComponent<Rigidbody2D>();
+                if (body != null && go.activeInHierarchy)
+                {
+                    go.transform.position += (Vector3)(body.velocity * Time.deltaTime);
+                }
+            }
+        }
+
+        static bool Attached(Transform child, Transform body)
+        {
+            for (Transform t = child; t != null; t = t.parent)
+            {
+                if (t == body)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         static void Send(Collider2D target, string message, object argument)
