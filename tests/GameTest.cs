@@ -65,6 +65,11 @@ public abstract class GameTest : IDisposable
         return zombie.timer <= 0 && zombie.enemyHealth > 0 && offset.x > 0.5f && offset.x < 1.3f && Mathf.Abs(offset.y - 0.3f) < 0.9f;
     }
 
+    protected static bool Playing(string sound)
+    {
+        return Array.Find(AudioManager._instance.sounds, s => s.name == sound).source.isPlaying;
+    }
+
     protected static int Drops()
     {
         return Engine.SceneObjects().FindAll(go => go.name == "EnemyCoin(Clone)" || go.name == "CasinoChip(Clone)").Count

@@ -114,7 +114,7 @@ public class PlayerTests : GameTest
         ZombieInFront(25);
         WaitUntil(() => Player.playerHealth < 100, 5);
         Assert.Equal(96, Player.playerHealth);
-        Assert.True(AudioManager._instance.sounds[Sound("PlayerHurt")].source.isPlaying);
+        Assert.True(Playing("PlayerHurt"));
         Assert.True(Player.bgAnimator.GetBool("BloodBG"));
         Assert.Contains("Canvas/HUD/HPBar/HP: 96", Run("show"));
         Assert.Equal(96, Host.Object("Canvas/HUD/HPBar").GetComponent<UnityEngine.UI.Slider>().value);
@@ -132,10 +132,5 @@ public class PlayerTests : GameTest
         Run("wait 1.5");
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(1, PlayerPrefs.GetInt("PlayerDeath"));
-    }
-
-    static int Sound(string name)
-    {
-        return System.Array.FindIndex(AudioManager._instance.sounds, s => s.name == name);
     }
 }

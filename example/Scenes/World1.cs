@@ -409,13 +409,17 @@ public static class World1Scene
         env.minYPos = -18;
         env.maxYPos = -12;
         env.minDistanceBetweenObjects = 3;
-        env.cylinderPrefab = Box("Cylinder");
-        env.plasticTrashCanPrefab = Box("PlasticTrashCan");
-        env.letterBoxPrefab = Box("LetterBox");
-        env.televisionPrefab = Box("Television");
+        PickUPSpawner drops = Box("Cylinder").GetComponent<BoxDestroy>().pickUPSpawner.AddComponent<PickUPSpawner>();
+        drops.coin = coin;
+        drops.bullet = Pickup("AmmoPickup", "Untagged", Make.Prefab("AmmoPickup").AddComponent<BulletPickUp>());
+        drops.health = Pickup("HealthPickup", "Untagged", Make.Prefab("HealthPickup").AddComponent<HealthPickUp>());
+        drops.bonusGun = Pickup("GunPickup", "Untagged", Make.Prefab("GunPickup").AddComponent<PickUpGun>());
+        env.cylinderPrefab = drops.transform.parent.gameObject;
+        env.plasticTrashCanPrefab = Box("PlasticTrashCan", drops);
+        env.letterBoxPrefab = Box("LetterBox", drops);
+        env.televisionPrefab = Box("Television", drops);
         env.slotMachinePrefab = Box("SlotMachine");
         GameObject ticket = env.slotMachinePrefab.GetComponent<BoxDestroy>().pickUPSpawner;
-        UnityEngine.Object.Destroy(ticket.GetComponent<PickUPSpawner>());
         Pickup("BlueTicket", "BlueToken", ticket.AddComponent<CoinPickUp>()).GetComponent<CoinPickUp>().effect = collectEffect;
         env.tntBoxPrefab = Make.Prefab("TNT");
         env.tntBoxPrefab.AddComponent<SortingGroup>();
@@ -429,7 +433,7 @@ public static class World1Scene
         env.tntBoxPrefab.AddComponent<BoxCollider2D>();
     }
 
-    static GameObject Box(string name)
+    static GameObject Box(string name, PickUPSpawner drops = null)
     {
         GameObject go = Make.Prefab(name);
         go.AddComponent<SortingGroup>();
@@ -441,11 +445,14 @@ public static class World1Scene
         box.boxSlider = Make.Child(go, "HPBar").AddComponent<Slider>();
         box.pickUPSpawner = Make.Child(go, "PickUpSpawner");
         box.pickUPSpawner.SetActive(false);
-        PickUPSpawner spawner = box.pickUPSpawner.AddComponent<PickUPSpawner>();
-        spawner.coin = coin;
-        spawner.bullet = Pickup("AmmoPickup", "Untagged", Make.Prefab("AmmoPickup").AddComponent<BulletPickUp>());
-        spawner.health = Pickup("HealthPickup", "Untagged", Make.Prefab("HealthPickup").AddComponent<HealthPickUp>());
-        spawner.bonusGun = Pickup("GunPickup", "Untagged", Make.Prefab("GunPickup").AddComponent<PickUpGun>());
+        if (drops != null)
+        {
+            PickUPSpawner spawner = box.pickUPSpawner.AddComponent<PickUPSpawner>();
+            spawner.coin = drops.coin;
+            spawner.bullet = drops.bullet;
+            spawner.health = drops.health;
+            spawner.bonusGun = drops.bonusGun;
+        }
         return go;
     }
 }
