@@ -71,6 +71,28 @@ public class ZombieTests : GameTest
         Assert.Contains("All waves completed....Looping NOW", Log);
     }
 
+    [Theory]
+    [InlineData("Blast", "ZombieBlastHit", 1.1f)]
+    [InlineData("Laser", "LaserDeath", 1.1f)]
+    [InlineData("Car", "CarHit", 3.1f)]
+    public void EachKillingHitPlaysItsOwnDeathBeforeThePoolTakesTheZombieBack(string hit, string death, float seconds)
+    {
+        Play(0, 1);
+        Enemy zombie = ZombieInFront(25);
+        zombie.enemyHealth = 10;
+        PlayerController player = GameManager.Instance.playerObj.GetComponent<PlayerController>();
+        GameObject hitter = hit == "Car" ? GameManager.Instance.carObj
+            : Object.Instantiate(hit == "Blast" ? player.rightGrenadePrefab.GetComponent<Grenade>().blastEffect : player.lasergunBullet);
+        hitter.transform.position = zombie.transform.position;
+        Run("wait 0.1");
+        Assert.True(zombie.enemyHealth <= 0);
+        Assert.True(zombie.enemyAnimator.GetBool(death));
+        Run("wait " + (seconds - 0.3));
+        Assert.True(zombie.gameObject.activeSelf);
+        Run("wait 0.4");
+        Assert.False(zombie.gameObject.activeSelf);
+    }
+
     [Fact]
     public void BigZombiesComeOneAtATimeUpToTheMissionCountAndPayOnDeath()
     {

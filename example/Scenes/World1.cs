@@ -135,14 +135,14 @@ public static class World1Scene
         clip.hit = hit;
     }
 
-    static SpriteRenderer Renderer(string path, string sprite)
+    public static SpriteRenderer Renderer(string path, string sprite)
     {
         SpriteRenderer renderer = Make.Add<SpriteRenderer>(path);
         renderer.sprite = Make.Sprite(sprite);
         return renderer;
     }
 
-    static Transform Point(string path, float x, float y)
+    public static Transform Point(string path, float x, float y)
     {
         GameObject go = Make.Obj(path);
         go.transform.localPosition = new Vector3(x, y, 0);

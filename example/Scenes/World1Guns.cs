@@ -9,12 +9,12 @@ public static class World1Guns
         player.bulletPrefab.AddComponent<SpriteRenderer>().sprite = Make.Sprite("Bullet");
         Shell(player.bulletShellPrefab, "BulletShell");
         Shell(player.bulletShellLeftPrefab, "BulletShellLeft");
-        player.minigunBulletSpawn = Point("Player/MinigunSpawn", 1.2f, 0.1f);
-        player.lasergunBulletSpawn = Point("Player/LaserSpawn", 1, 0.3f);
-        player.dualGun1 = Point("Player/DualSpawn1", 0.8f, 0.4f);
-        player.dualGun2 = Point("Player/DualSpawn2", 0.7f, 0.1f);
-        player.grenadeThrownPosition = Point("Player/GrenadeThrow", 0.5f, 0.8f);
-        player.bazookaSpawnPoint = Point("Player/BazookaSpawn", 1.2f, 0.5f);
+        player.minigunBulletSpawn = World1Scene.Point("Player/MinigunSpawn", 1.2f, 0.1f);
+        player.lasergunBulletSpawn = World1Scene.Point("Player/LaserSpawn", 1, 0.3f);
+        player.dualGun1 = World1Scene.Point("Player/DualSpawn1", 0.8f, 0.4f);
+        player.dualGun2 = World1Scene.Point("Player/DualSpawn2", 0.7f, 0.1f);
+        player.grenadeThrownPosition = World1Scene.Point("Player/GrenadeThrow", 0.5f, 0.8f);
+        player.bazookaSpawnPoint = World1Scene.Point("Player/BazookaSpawn", 1.2f, 0.5f);
         player.lasergunBullet = Projectile("LaserBullet", "Laser", new Vector2(0.6f, 0.2f));
         GameObject saw = Make.Obj("Player/Gun/Chainsaw/Saw");
         saw.tag = "Chainsaw";
@@ -40,13 +40,6 @@ public static class World1Guns
         player.bazookaPrefabLeft = Ammo("BazookaAmmoLeft", bazookaBlast);
         player.littlefriendAmmoPrefab = Ammo("LittleFriendAmmo", Blast("LittleFriendBlast", new Vector2(2, 2)));
         player.littlefriendAmmoPrefab.tag = "LittleFriendAmmo";
-    }
-
-    static Transform Point(string path, float x, float y)
-    {
-        GameObject go = Make.Obj(path);
-        go.transform.localPosition = new Vector3(x, y, 0);
-        return go.transform;
     }
 
     static void Shell(GameObject shell, string sprite)

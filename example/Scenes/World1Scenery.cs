@@ -61,18 +61,11 @@ public static class World1Scenery
         go.AddComponent<Animator>();
         ChopperDepth depth = go.AddComponent<ChopperDepth>();
         Make.Obj(name + "/Gfx", false);
-        depth.chopper = Renderer(name + "/Gfx", "Chopper");
-        depth.fan = Renderer(name + "/Gfx/Fan", "ChopperFan");
+        depth.chopper = World1Scene.Renderer(name + "/Gfx", "Chopper");
+        depth.fan = World1Scene.Renderer(name + "/Gfx/Fan", "ChopperFan");
         Make.Obj(name + "/Portal", false).transform.localPosition = new Vector3(2, -0.5f, 0);
-        depth.portal = Renderer(name + "/Portal", "Portal");
-        depth.portal1 = Renderer(name + "/Portal/Glow", "PortalGlow");
+        depth.portal = World1Scene.Renderer(name + "/Portal", "Portal");
+        depth.portal1 = World1Scene.Renderer(name + "/Portal/Glow", "PortalGlow");
         return go;
-    }
-
-    static SpriteRenderer Renderer(string path, string sprite)
-    {
-        SpriteRenderer renderer = Make.Add<SpriteRenderer>(path);
-        renderer.sprite = Make.Sprite(sprite);
-        return renderer;
     }
 }
