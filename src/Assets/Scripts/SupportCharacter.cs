@@ -329,7 +329,7 @@ public class SupportCharacter : MonoBehaviour
             {
                 ui.SetActive(false);
                 PlayerPrefs.SetString(string.Format(COOLDOWN_TIME, this.characterName), DateTime.Now.ToBinary().ToString());
-                PlayerPrefs.SetInt(string.Format(SPEEDUP_TIME, this.characterName), 0);
+                PlayerPrefs.SetInt(string.Format(SPEEDUP_TIME, this.supportCharacterType), 0);
                 PlayerPrefs.SetString("FriendSlot", "");
                 animator.SetTrigger("Death");
                 Invoke("Deactivate", 2.5f);
