@@ -5,15 +5,6 @@ using Xunit;
 
 public class FriendTests : GameTest
 {
-    static void Until(Func<bool> condition, float seconds)
-    {
-        for (int frame = 0; !condition(); frame++)
-        {
-            Assert.True(frame < seconds * 60, "timed out");
-            Engine.Step();
-        }
-    }
-
     static int Count(string name)
     {
         return Engine.SceneObjects().FindAll(go => go.name == name).Count;
@@ -31,15 +22,15 @@ public class FriendTests : GameTest
         Assert.Contains("SupportCharacters/Ninja/Body [Ninja]", Run("show"));
         Assert.All(new[] { "Rock", "T101", "Caveman" }, name => Assert.False(Host.Object("SupportCharacters/" + name).activeSelf));
         SupportCharacter ninja = Host.Object("SupportCharacters/Ninja").GetComponent<SupportCharacter>();
-        Until(() => ninja.ammoAmount < 30, 20);
+        WaitUntil(() => ninja.ammoAmount < 30, 20);
         Assert.Equal("Enemy", ninja.targetEnemy.tag);
         Assert.Equal(1, Count("Bullet(Clone)"));
         Collider2D blade = Host.Object("SupportCharacters/Ninja/Melee/Hit").GetComponent<Collider2D>();
-        Until(() => blade.enabled, 10);
+        WaitUntil(() => blade.enabled, 10);
         Enemy zombie = ninja.targetEnemy.GetComponent<Enemy>();
         Run("wait 0.2");
         Assert.True(zombie.enemyHealth <= 50);
-        Until(() => ninja.health < 100, 20);
+        WaitUntil(() => ninja.health < 100, 20);
         Assert.Equal(ninja.health, ninja.hpBar.value);
         Assert.True(ninja.hpBar.gameObject.activeInHierarchy);
         Run("wait 0.4");
@@ -48,7 +39,7 @@ public class FriendTests : GameTest
         Assert.Equal(below ? 6 : 4, ninja.GetComponent<SortingGroup>().sortingOrder);
 
         ninja.health = 5;
-        Until(() => ninja.health <= 0, 20);
+        WaitUntil(() => ninja.health <= 0, 20);
         Assert.False(ninja.ui.activeSelf);
         Assert.Equal("", PlayerPrefs.GetString("FriendSlot"));
         Assert.Equal(0, PlayerPrefs.GetInt("NinjaSpeedup"));
@@ -72,12 +63,12 @@ public class FriendTests : GameTest
         Play(0, 1);
         GameObject friend = Host.Object("SupportCharacters/" + name);
         Predicate<GameObject> shot = go => go.name == "Bullet(Clone)" || go.name.EndsWith("Flashbomb(Clone)");
-        Until(() => Engine.SceneObjects().Exists(shot), 20);
+        WaitUntil(() => Engine.SceneObjects().Exists(shot), 20);
         Assert.Equal(shots, Engine.SceneObjects().FindAll(shot).Count);
         if (name == "Rock")
         {
             string bomb = Engine.SceneObjects().Find(shot).name;
-            Until(() => Host.Object("Player").GetComponent<PlayerController>().flashbombActive, 1.7f);
+            WaitUntil(() => Host.Object("Player").GetComponent<PlayerController>().flashbombActive, 1.7f);
             Run("wait 0.1");
             GameObject[] zombies = Array.FindAll(GameObject.FindGameObjectsWithTag("Enemy"), go => go.GetComponent<Enemy>().timer <= 0);
             Assert.All(zombies, go => Assert.True(go.GetComponent<Animator>().GetBool("ZombieBlind")));
@@ -87,7 +78,7 @@ public class FriendTests : GameTest
         }
         Component character = friend.GetComponent(name == "T101" ? "SupportCharacterT" : "SupportCharacter");
         character.GetType().GetField("health").SetValue(character, 5f);
-        Until(() => PlayerPrefs.GetString("FriendSlot") == "", 30);
+        WaitUntil(() => PlayerPrefs.GetString("FriendSlot") == "", 30);
         Assert.True(PlayerPrefs.HasKey(key + "CooldownTime"));
         Assert.Equal(0, PlayerPrefs.GetInt(name + "Speedup"));
     }

@@ -42,11 +42,6 @@ public class GunTests : GameTest
         return Engine.SceneObjects().FindAll(go => go.name == name + "(Clone)");
     }
 
-    static bool Playing(string sound)
-    {
-        return Array.Find(AudioManager._instance.sounds, s => s.name == sound).source.isPlaying;
-    }
-
     static string Ammo()
     {
         return Array.Find(Run("show").Split('\n'), line => line.StartsWith("Canvas/HUD/Ammo: "));

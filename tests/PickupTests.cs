@@ -9,7 +9,7 @@ public class PickupTests : GameTest
         get { return GameManager.Instance.playerObj.GetComponent<PlayerController>(); }
     }
 
-    static PickUPSpawner Drops
+    static PickUPSpawner BoxDrops
     {
         get { return Object.FindObjectOfType<EnvManager>().cylinderPrefab.GetComponent<BoxDestroy>().pickUPSpawner.GetComponent<PickUPSpawner>(); }
     }
@@ -29,8 +29,8 @@ public class PickupTests : GameTest
     {
         Play(0, 0);
         Run("wait 6");
-        GameObject near = Near(Drops.coin, 1.8f);
-        GameObject far = Near(Drops.coin, 2.5f);
+        GameObject near = Near(BoxDrops.coin, 1.8f);
+        GameObject far = Near(BoxDrops.coin, 2.5f);
         Run("wait 0.5");
         Assert.True(near == null);
         Assert.False(far == null);
@@ -46,7 +46,7 @@ public class PickupTests : GameTest
     {
         Play(0, 5);
         Run("wait 6");
-        GameObject far = Near(Drops.coin, 8);
+        GameObject far = Near(BoxDrops.coin, 8);
         GameObject enemyCoin = Near(Object.FindObjectOfType<NewObjectPoolerScript>().pooledObject.GetComponent<Enemy>().enemyDropItem, -8);
         Run("wait 2");
         Assert.True(far == null);
@@ -60,19 +60,19 @@ public class PickupTests : GameTest
         Play(0, 0);
         Run("wait 6");
         Player.playerHealth = 50;
-        Near(Drops.health, 1);
+        Near(BoxDrops.health, 1);
         Run("wait 0.3");
         Assert.Equal(90, Player.playerHealth);
-        Near(Drops.health, 1);
+        Near(BoxDrops.health, 1);
         Run("wait 0.3");
         Assert.Equal(100, Player.playerHealth);
 
-        Near(Drops.bullet, 1);
+        Near(BoxDrops.bullet, 1);
         Run("wait 0.3");
         Assert.Equal(40, Player.bulletAmount);
         Assert.Equal(Configurations.Instance.gunData[18].clip + 20, Player.flamethrowerBulletAmount);
 
-        GameObject gun = Near(Drops.bonusGun, 3);
+        GameObject gun = Near(BoxDrops.bonusGun, 3);
         Run("wait 0.1");
         PickUpGun offer = gun.GetComponent<PickUpGun>();
         Assert.DoesNotContain(offer.gunId, new[] { WeaponGuns.gunIds[0], WeaponGuns.gunIds[1], WeaponGuns.gunIds[2] });
