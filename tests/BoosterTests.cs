@@ -1,22 +1,11 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class BoosterTests : GameTest
 {
-    static PlayerController Player
-    {
-        get { return GameManager.Instance.playerObj.GetComponent<PlayerController>(); }
-    }
-
     static bool Active(string path)
     {
         return Host.Object(path).activeInHierarchy;
-    }
-
-    static int Rockets
-    {
-        get { return Engine.SceneObjects().Count(go => go.name == "Rocket(Clone)"); }
     }
 
     static string Equip(int slot, int booster, int amount, bool zombies = false)
@@ -151,11 +140,11 @@ public class BoosterTests : GameTest
         Run("wait 0.1");
         Assert.Equal(0, zombie.enemyHealth);
         Run("wait 4");
-        Assert.True(Rockets > 4);
+        Assert.True(Clones("Rocket").Count > 4);
         Assert.True(Active(swat + "/Cooldown"));
         Run("wait 1");
         Assert.False(Active("Canvas/Boosters/Slot1/Holder"));
         Run("wait 4");
-        Assert.Equal(0, Rockets);
+        Assert.Empty(Clones("Rocket"));
     }
 }

@@ -5,11 +5,6 @@ using Xunit;
 
 public class FriendTests : GameTest
 {
-    static int Count(string name)
-    {
-        return Engine.SceneObjects().FindAll(go => go.name == name).Count;
-    }
-
     [Fact]
     public void TheChosenFriendFightsZombiesAndOnDeathStartsItsCooldown()
     {
@@ -24,7 +19,7 @@ public class FriendTests : GameTest
         SupportCharacter ninja = Host.Object("SupportCharacters/Ninja").GetComponent<SupportCharacter>();
         WaitUntil(() => ninja.ammoAmount < 30, 20);
         Assert.Equal("Enemy", ninja.targetEnemy.tag);
-        Assert.Equal(1, Count("Bullet(Clone)"));
+        Assert.Equal(1, Clones("Bullet").Count);
         Collider2D blade = Host.Object("SupportCharacters/Ninja/Melee/Hit").GetComponent<Collider2D>();
         WaitUntil(() => blade.enabled, 10);
         Enemy zombie = ninja.targetEnemy.GetComponent<Enemy>();
@@ -34,8 +29,8 @@ public class FriendTests : GameTest
         Assert.Equal(ninja.health, ninja.hpBar.value);
         Assert.True(ninja.hpBar.gameObject.activeInHierarchy);
         Run("wait 0.4");
-        Assert.True(Count("FriendBloodSplat(Clone)") > 0);
-        bool below = ninja.transform.position.y < GameManager.Instance.playerObj.transform.position.y;
+        Assert.True(Clones("FriendBloodSplat").Count > 0);
+        bool below = ninja.transform.position.y < Game.playerObj.transform.position.y;
         Assert.Equal(below ? 6 : 4, ninja.GetComponent<SortingGroup>().sortingOrder);
 
         ninja.health = 5;
@@ -68,13 +63,13 @@ public class FriendTests : GameTest
         if (name == "Rock")
         {
             string bomb = Engine.SceneObjects().Find(shot).name;
-            WaitUntil(() => Host.Object("Player").GetComponent<PlayerController>().flashbombActive, 1.7f);
+            WaitUntil(() => Player.flashbombActive, 1.7f);
             Run("wait 0.1");
             GameObject[] zombies = Array.FindAll(GameObject.FindGameObjectsWithTag("Enemy"), go => go.GetComponent<Enemy>().timer <= 0);
             Assert.All(zombies, go => Assert.True(go.GetComponent<Animator>().GetBool("ZombieBlind")));
             Run("call " + bomb + " Flashbomb.Flash");
             Assert.True(Host.Object("Canvas/Blindflash").GetComponent<Animator>().GetBool("Flash"));
-            Assert.Equal(1, Count("FlashbombEffect(Clone)"));
+            Assert.Equal(1, Clones("FlashbombEffect").Count);
         }
         Component character = friend.GetComponent(name == "T101" ? "SupportCharacterT" : "SupportCharacter");
         character.GetType().GetField("health").SetValue(character, 5f);

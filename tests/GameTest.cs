@@ -22,6 +22,21 @@ public abstract class GameTest : IDisposable
         Debug.logged += Log.Add;
     }
 
+    protected static GameManager Game
+    {
+        get { return GameManager.Instance; }
+    }
+
+    protected static PlayerController Player
+    {
+        get { return Game.playerObj.GetComponent<PlayerController>(); }
+    }
+
+    protected static List<GameObject> Clones(string name)
+    {
+        return Engine.SceneObjects().FindAll(go => go.name == name + "(Clone)");
+    }
+
     protected static string Run(string command)
     {
         string output = Host.Execute(command);
@@ -73,7 +88,7 @@ public abstract class GameTest : IDisposable
     protected static int Drops()
     {
         return Engine.SceneObjects().FindAll(go => go.name == "EnemyCoin(Clone)" || go.name == "CasinoChip(Clone)").Count
-            + GameManager.Instance.coins / 5 + PlayerPrefs.GetInt("FreeSpins") - 2;
+            + Game.coins / 5 + PlayerPrefs.GetInt("FreeSpins") - 2;
     }
 
     protected static T Get<T>(string path, string member)

@@ -1,15 +1,9 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
 public class GunTests : GameTest
 {
-    static PlayerController Player
-    {
-        get { return Host.Object("Player").GetComponent<PlayerController>(); }
-    }
-
     static void Level(int world, int level, params string[] guns)
     {
         Prepare(0, 0);
@@ -37,11 +31,6 @@ public class GunTests : GameTest
         Run("axis Horizontal 0");
     }
 
-    static List<GameObject> Shots(string name)
-    {
-        return Engine.SceneObjects().FindAll(go => go.name == name + "(Clone)");
-    }
-
     static string Ammo()
     {
         return Array.Find(Run("show").Split('\n'), line => line.StartsWith("Canvas/HUD/Ammo: "));
@@ -54,16 +43,16 @@ public class GunTests : GameTest
         Fire();
         Assert.Equal("Canvas/HUD/Ammo: 19", Ammo());
         Assert.True(Playing("Glock18"));
-        Transform bullet = Shots("Bullet")[0].transform;
+        Transform bullet = Clones("Bullet")[0].transform;
         float x = bullet.position.x;
         Run("wait 0.05");
         Assert.True(bullet.position.x > x + 2);
         Run("wait 0.15");
-        Assert.Empty(Shots("Bullet"));
+        Assert.Empty(Clones("Bullet"));
 
         Face(-1);
         Fire();
-        bullet = Shots("Bullet")[0].transform;
+        bullet = Clones("Bullet")[0].transform;
         Run("wait 0.1");
         Assert.True(bullet.position.x < Player.transform.position.x - 4);
         for (int i = 0; i < 18; i++)
@@ -75,7 +64,7 @@ public class GunTests : GameTest
         Assert.False(Playing("OutAmmo"));
         Fire();
         Assert.True(Playing("OutAmmo"));
-        Assert.Empty(Shots("Bullet"));
+        Assert.Empty(Clones("Bullet"));
 
         Run("call Canvas/Controls/Gun WeaponGuns.SwitchGun");
         Assert.True(Playing("WeaponSwitch"));
@@ -102,8 +91,8 @@ public class GunTests : GameTest
         Run("release Fire2");
         Assert.Equal("Canvas/HUD/Ammo: " + released, Ammo());
         Assert.False(Player.chainsawCollider.enabled);
-        Assert.Equal(gun == "Minigun" ? 1 : 0, Shots("Bullet").Count);
-        Assert.Equal(gun == "Lasergun", Shots("LaserBullet").Exists(go => go.tag == "Laser"));
+        Assert.Equal(gun == "Minigun" ? 1 : 0, Clones("Bullet").Count);
+        Assert.Equal(gun == "Lasergun", Clones("LaserBullet").Exists(go => go.tag == "Laser"));
     }
 
     [Fact]
@@ -111,10 +100,10 @@ public class GunTests : GameTest
     {
         Level(0, 1, "Dual 96G");
         Run("press Fire2");
-        Assert.Equal(Player.dualGun1.position.y, Shots("Bullet")[0].transform.position.y);
+        Assert.Equal(Player.dualGun1.position.y, Clones("Bullet")[0].transform.position.y);
         Run("wait 0.6");
         Run("release Fire2");
-        Assert.Equal(Player.dualGun2.position.y, Assert.Single(Shots("Bullet")).transform.position.y);
+        Assert.Equal(Player.dualGun2.position.y, Assert.Single(Clones("Bullet")).transform.position.y);
         Assert.Equal("Canvas/HUD/Ammo: 28", Ammo());
     }
 
@@ -138,11 +127,11 @@ public class GunTests : GameTest
         Assert.Equal("Canvas/HUD/Ammo: 9", Ammo());
         Assert.True(Playing("Sniper"));
         Run("wait 0.1");
-        GameObject shell = Shots("BulletShell")[0];
+        GameObject shell = Clones("BulletShell")[0];
         Animator fall = shell.GetComponent<Animator>();
         Assert.True(fall.GetBool("BulletAnimRight1") || fall.GetBool("BulletAnimRight2"));
         Run("wait 1");
-        Assert.Single(Shots("Bullet"));
+        Assert.Single(Clones("Bullet"));
         Run("wait 1.1");
         Assert.True(shell == null);
         Run("call GameManager GameManager.CheckMissionStatus");
@@ -159,7 +148,7 @@ public class GunTests : GameTest
         Fire();
         Assert.Equal("Canvas/HUD/Ammo: 9", Ammo());
         float y = Player.awpBulletSpawn.position.y;
-        Assert.Equal(new[] { y - 1.5f, y, y + 1.5f }, Shots("Bullet").ConvertAll(go => go.transform.position.y));
+        Assert.Equal(new[] { y - 1.5f, y, y + 1.5f }, Clones("Bullet").ConvertAll(go => go.transform.position.y));
         Run("call GameManager GameManager.CheckMissionStatus");
         Assert.Equal(gun == "M3", PlayerPrefz.GetBool("WORLD_0LEVEL_4MISSION_2"));
     }
@@ -172,16 +161,16 @@ public class GunTests : GameTest
         Fire();
         Assert.Equal("Canvas/HUD/Ammo: 3", Ammo());
         Run("wait 1.9");
-        Assert.Single(Shots("BazookaAmmoLeft"));
+        Assert.Single(Clones("BazookaAmmoLeft"));
         Run("wait 0.2");
-        Assert.Empty(Shots("BazookaAmmoLeft"));
-        Assert.True(Shots("BazookaBlast")[0].transform.position.x < -15);
+        Assert.Empty(Clones("BazookaAmmoLeft"));
+        Assert.True(Clones("BazookaBlast")[0].transform.position.x < -15);
 
         Face(1);
         Enemy zombie = ZombieInFront(30);
         Fire();
         Run("wait 0.1");
-        Assert.Empty(Shots("BazookaAmmoRight"));
+        Assert.Empty(Clones("BazookaAmmoRight"));
         Assert.Equal(0, zombie.enemyHealth);
     }
 
@@ -196,7 +185,7 @@ public class GunTests : GameTest
         Assert.Equal("Canvas/HUD/Ammo: 3", Ammo());
         Run("call RightGrenade(Clone) Grenade.Blast");
         Assert.Equal(0, zombie.enemyHealth);
-        Assert.Equal("Blast", Shots("Blast")[0].tag);
+        Assert.Equal("Blast", Clones("Blast")[0].tag);
     }
 
     [Fact]

@@ -3,11 +3,6 @@ using Xunit;
 
 public class LevelTests : GameTest
 {
-    static GameManager Game
-    {
-        get { return GameManager.Instance; }
-    }
-
     static Car.CarState CarState
     {
         get { return Game.car.currentCarState; }

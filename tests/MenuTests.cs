@@ -3,11 +3,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-    static int Zombies()
-    {
-        return Engine.SceneObjects().FindAll(go => go.name == "HomeScreenZombie(Clone)").Count;
-    }
-
     [Fact]
     public void NavigationShowsExactlyTheScreenOrPanelAsked()
     {
@@ -53,9 +48,9 @@ public class MenuTests : GameTest
     {
         Run("load MainMenu");
         Run("wait 1.9");
-        Assert.Equal(0, Zombies());
+        Assert.Equal(0, Clones("HomeScreenZombie").Count);
         Run("wait 0.2");
-        Assert.Equal(1, Zombies());
+        Assert.Equal(1, Clones("HomeScreenZombie").Count);
         GameObject zombie = Host.Object("HomeScreenZombie(Clone)");
         Vector3 start = zombie.transform.position;
         Assert.InRange(start.x, -8f, -5f);
@@ -69,7 +64,7 @@ public class MenuTests : GameTest
         Assert.True(zombie.transform.position.x > start.x);
 
         Run("wait 11.6");
-        Assert.Equal(2, Zombies());
+        Assert.Equal(2, Clones("HomeScreenZombie").Count);
         Run("wait 43.4");
         Assert.False(zombie == null);
         Run("wait 2");

@@ -4,11 +4,6 @@ using Xunit;
 
 public class ObstacleTests : GameTest
 {
-    static GameManager Game
-    {
-        get { return GameManager.Instance; }
-    }
-
     static GameObject InFront(string name, float distance)
     {
         GameObject go = Engine.SceneObjects().Find(o => o.name == name + "(Clone)");

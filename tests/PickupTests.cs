@@ -4,11 +4,6 @@ using Xunit;
 
 public class PickupTests : GameTest
 {
-    static PlayerController Player
-    {
-        get { return GameManager.Instance.playerObj.GetComponent<PlayerController>(); }
-    }
-
     static PickUPSpawner BoxDrops
     {
         get { return Object.FindObjectOfType<EnvManager>().cylinderPrefab.GetComponent<BoxDestroy>().pickUPSpawner.GetComponent<PickUPSpawner>(); }
@@ -17,11 +12,6 @@ public class PickupTests : GameTest
     static GameObject Near(GameObject prefab, float distance)
     {
         return Object.Instantiate(prefab, Player.transform.position + new Vector3(distance, 0, 0), Quaternion.identity);
-    }
-
-    static List<GameObject> Clones(string name)
-    {
-        return Engine.SceneObjects().FindAll(go => go.name == name + "(Clone)");
     }
 
     [Fact]
@@ -34,7 +24,7 @@ public class PickupTests : GameTest
         Run("wait 0.5");
         Assert.True(near == null);
         Assert.False(far == null);
-        Assert.Equal(5, GameManager.Instance.coins);
+        Assert.Equal(5, Game.coins);
         Assert.Equal(5, PlayerPrefs.GetInt("PlayerCoins"));
         Assert.Contains("Canvas/HUD/Coins: 5", Run("show"));
         Assert.Single(Clones("CollectEffect"));
@@ -51,7 +41,7 @@ public class PickupTests : GameTest
         Run("wait 2");
         Assert.True(far == null);
         Assert.True(enemyCoin == null);
-        Assert.Equal(10, GameManager.Instance.coins);
+        Assert.Equal(10, Game.coins);
     }
 
     [Fact]
@@ -96,7 +86,7 @@ public class PickupTests : GameTest
         Assert.True(box.GetComponent<BoxDestroy>().boxSlider.gameObject.activeSelf);
         Run("call Player PlayerController.Attack");
         Run("wait 0.2");
-        Assert.Equal(1, GameManager.Instance.obstaclesDestroyed);
+        Assert.Equal(1, Game.obstaclesDestroyed);
         string[] drops = { "AmmoPickup", "HealthPickup", "Coin", "GunPickup" };
         int chance = box.GetComponentInChildren<PickUPSpawner>().chance;
         for (int i = 0; i < drops.Length; i++)
@@ -134,7 +124,7 @@ public class PickupTests : GameTest
             Run("call Player PlayerController.Attack");
             Run("wait 0.5");
         }
-        Assert.Equal(1, GameManager.Instance.blueCoinsCollected);
+        Assert.Equal(1, Game.blueCoinsCollected);
         Assert.Contains("Canvas/HUD/BlueTickets/Count: 1/5", Run("show"));
 
         GameObject chip = Object.FindObjectOfType<NewObjectPoolerScript>().pooledObject.GetComponent<Enemy>().enemyDropCasinoChip;

@@ -3,11 +3,6 @@ using Xunit;
 
 public class PlayerTests : GameTest
 {
-    static PlayerController Player
-    {
-        get { return GameManager.Instance.playerObj.GetComponent<PlayerController>(); }
-    }
-
     [Fact]
     public void TheAxesAndTheJoystickMoveThePlayerAtItsSpeedWithinTheStreet()
     {
@@ -46,7 +41,7 @@ public class PlayerTests : GameTest
     {
         Play(0, 0);
         Run("wait 6");
-        GameManager.Instance.playerExp = 10;
+        Game.playerExp = 10;
         Run("wait 0.1");
         Assert.Equal(1, PlayerPrefs.GetInt("PlayerLevel"));
         Assert.Equal(20, PlayerPrefs.GetInt("ToNextLevel"));
@@ -59,7 +54,7 @@ public class PlayerTests : GameTest
         Run("call GameManager GameManager.RetryLevel");
         Run("wait 0.1");
         Assert.Equal(105, Player.playerHealth);
-        Assert.Equal(20, GameManager.Instance.expForNextLevel);
+        Assert.Equal(20, Game.expForNextLevel);
     }
 
     [Fact]
@@ -81,14 +76,13 @@ public class PlayerTests : GameTest
             Run("call Player PlayerController.Attack");
             Run("wait 0.1");
         }
-        GameManager game = GameManager.Instance;
-        Assert.True(game.zombiesKilledWithMelee >= 1);
-        Assert.Equal(game.zombiesKilledWithMelee, game.enemiesKilled);
-        Assert.Equal(3 * game.enemiesKilled, game.exp);
+        Assert.True(Game.zombiesKilledWithMelee >= 1);
+        Assert.Equal(Game.zombiesKilledWithMelee, Game.enemiesKilled);
+        Assert.Equal(3 * Game.enemiesKilled, Game.exp);
         Assert.True(zombie.enemyExp_3_GameObject.activeSelf);
         Run("wait 1.2");
         Assert.False(zombie.gameObject.activeSelf);
-        Assert.Equal(game.enemiesKilled, Drops());
+        Assert.Equal(Game.enemiesKilled, Drops());
     }
 
     [Fact]
@@ -127,7 +121,7 @@ public class PlayerTests : GameTest
         Assert.False(Player.GetComponent<BoxCollider2D>().enabled);
         Assert.Equal(1, PlayerPrefs.GetInt("PlayerDeath"));
         Run("wait 3.1");
-        Assert.True(GameManager.Instance.failedPanel.activeSelf);
+        Assert.True(Game.failedPanel.activeSelf);
         Assert.Contains("Canvas/Failed/Mission1: Kill 20 zombies", Run("show"));
         Run("wait 1.5");
         Assert.Equal(0, Time.timeScale);

@@ -6,11 +6,6 @@ using Xunit;
 
 public class SceneryTests : GameTest
 {
-    static GameManager Game
-    {
-        get { return GameManager.Instance; }
-    }
-
     static Transform Camera
     {
         get { return Game.cameraObj.transform; }

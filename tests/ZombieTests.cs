@@ -4,11 +4,6 @@ using Xunit;
 
 public class ZombieTests : GameTest
 {
-    static List<GameObject> Clones(string name)
-    {
-        return Engine.SceneObjects().FindAll(go => go.name == name + "(Clone)" && go.transform.parent == null);
-    }
-
     static List<GameObject> Zombies()
     {
         return Engine.SceneObjects().FindAll(go => go.GetComponent<Enemy>() != null && go.tag == "Enemy");
@@ -42,12 +37,11 @@ public class ZombieTests : GameTest
             Run("wait 0.1");
             Assert.Equal(100 - 20 * shot, zombie.enemyHealth);
         }
-        GameManager game = GameManager.Instance;
-        Assert.Equal(3 * game.enemiesKilled, game.playerExp);
-        Assert.Equal(0, game.zombiesKilledWithMelee);
+        Assert.Equal(3 * Game.enemiesKilled, Game.playerExp);
+        Assert.Equal(0, Game.zombiesKilledWithMelee);
         Run("wait 1.1");
         Assert.False(zombie.gameObject.activeSelf);
-        Assert.Equal(game.enemiesKilled, Drops());
+        Assert.Equal(Game.enemiesKilled, Drops());
     }
 
     [Fact]
@@ -80,9 +74,8 @@ public class ZombieTests : GameTest
         Play(0, 1);
         Enemy zombie = ZombieInFront(25);
         zombie.enemyHealth = 10;
-        PlayerController player = GameManager.Instance.playerObj.GetComponent<PlayerController>();
-        GameObject hitter = hit == "Car" ? GameManager.Instance.carObj
-            : Object.Instantiate(hit == "Blast" ? player.rightGrenadePrefab.GetComponent<Grenade>().blastEffect : player.lasergunBullet);
+        GameObject hitter = hit == "Car" ? Game.carObj
+            : Object.Instantiate(hit == "Blast" ? Player.rightGrenadePrefab.GetComponent<Grenade>().blastEffect : Player.lasergunBullet);
         hitter.transform.position = zombie.transform.position;
         Run("wait 0.1");
         Assert.True(zombie.enemyHealth <= 0);
@@ -98,23 +91,23 @@ public class ZombieTests : GameTest
     {
         Play(1, 0);
         Run("wait 5.1");
-        GameManager.Instance.playerObj.GetComponent<PlayerController>().playerDamageTake = 0;
+        Player.playerDamageTake = 0;
         Assert.Single(Clones("BigZombie"));
         BigEnemy big = Clones("BigZombie")[0].GetComponent<BigEnemy>();
         Run("wait 10");
         Assert.Single(Clones("BigZombie"));
-        Assert.True(Vector3.Distance(big.transform.position, GameManager.Instance.playerObj.transform.position) < 3.5f);
+        Assert.True(Vector3.Distance(big.transform.position, Game.playerObj.transform.position) < 3.5f);
 
         big.enemyHealth = 20;
-        big.transform.position = GameManager.Instance.playerObj.transform.position + new Vector3(1.5f, 0, 0);
+        big.transform.position = Game.playerObj.transform.position + new Vector3(1.5f, 0, 0);
         Run("call Player PlayerController.Attack");
         Run("wait 0.1");
-        Assert.Equal(1, GameManager.Instance.bigZombieKilled);
-        Assert.Equal(100, GameManager.Instance.exp);
+        Assert.Equal(1, Game.bigZombieKilled);
+        Assert.Equal(100, Game.exp);
         Assert.Equal("+100 XP", big.expText.text);
         Run("wait 2");
         Assert.Empty(Clones("BigZombie"));
-        Assert.Equal(50, GameManager.Instance.coins);
+        Assert.Equal(50, Game.coins);
         Run("wait 10");
         Assert.Single(Clones("BigZombie"));
         Object.Destroy(Clones("BigZombie")[0]);

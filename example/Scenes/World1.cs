@@ -91,11 +91,7 @@ public static class World1Scene
         player.bulletShellSpawnPoint = Point("Player/ShellSpawn", 0.3f, 0.3f);
         player.bulletShellSpawnPoint2 = Point("Player/ShellSpawn2", 0.5f, 0.3f);
         player.playerBloodSplat = Make.Prefab("PlayerBloodSplat");
-        player.bulletPrefab = Make.Prefab("Bullet");
-        player.bulletPrefab.tag = "Bullet";
-        player.bulletPrefab.AddComponent<BoxCollider2D>().isTrigger = true;
-        player.bulletPrefab.GetComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.1f);
-        player.bulletPrefab.AddComponent<Rigidbody2D>();
+        player.bulletPrefab = Projectile("Bullet", "Bullet", new Vector2(0.3f, 0.1f));
         player.bulletPrefab.AddComponent<Bullet>();
         player.bulletShellPrefab = Make.Prefab("BulletShell");
         player.bulletShellLeftPrefab = Make.Prefab("BulletShellLeft");
@@ -115,13 +111,12 @@ public static class World1Scene
     {
         GameObject weapon = Make.Obj("Player/Sword/" + name);
         Renderer("Player/Sword/" + name, name);
-        Attack(weapon, animator, "Melee", name + "Attack", 0.4f, new Vector2(0.8f, 0), new Vector2(1.5f, 2));
+        Attack(weapon, Make.Child(weapon, "Melee"), animator, "Melee", name + "Attack", 0.4f, new Vector2(0.8f, 0), new Vector2(1.5f, 2));
         return weapon;
     }
 
-    static void Attack(GameObject owner, Animator animator, string tag, string parameter, float length, Vector2 offset, Vector2 size)
+    public static void Attack(GameObject owner, GameObject attack, Animator animator, string tag, string parameter, float length, Vector2 offset, Vector2 size)
     {
-        GameObject attack = Make.Child(owner, tag);
         attack.tag = tag;
         Clip clip = owner.AddComponent<Clip>();
         clip.animator = animator;
@@ -140,6 +135,18 @@ public static class World1Scene
         SpriteRenderer renderer = Make.Add<SpriteRenderer>(path);
         renderer.sprite = Make.Sprite(sprite);
         return renderer;
+    }
+
+    public static GameObject Projectile(string name, string tag, Vector2 size)
+    {
+        GameObject go = Make.Prefab(name);
+        go.tag = tag;
+        go.AddComponent<SpriteRenderer>().sprite = Make.Sprite(name);
+        BoxCollider2D collider = go.AddComponent<BoxCollider2D>();
+        collider.isTrigger = true;
+        collider.size = size;
+        go.AddComponent<Rigidbody2D>();
+        return go;
     }
 
     public static Transform Point(string path, float x, float y)
@@ -324,7 +331,7 @@ public static class World1Scene
         enemy.enemyExp_3_GameObject.AddComponent<Text>().text = "+3 XP";
         enemy.enemyExp_6_GameObject = Make.Child(enemy.canvas, "Exp6");
         enemy.enemyExp_6_GameObject.AddComponent<Text>().text = "+6 XP";
-        Attack(go, go.AddComponent<Animator>(), "EnemyAttack", "ZombieAttack", 1.5f, new Vector2(-0.8f, 0), new Vector2(1, 1));
+        Attack(go, Make.Child(go, "EnemyAttack"), go.AddComponent<Animator>(), "EnemyAttack", "ZombieAttack", 1.5f, new Vector2(-0.8f, 0), new Vector2(1, 1));
         return go;
     }
 
@@ -362,7 +369,7 @@ public static class World1Scene
         enemy.expText = Make.Child(enemy.canvas, "Exp").AddComponent<Text>();
         enemy.expText.gameObject.SetActive(false);
         enemy.enemyAnimator = go.AddComponent<Animator>();
-        Attack(go, enemy.enemyAnimator, "BigZombieAttackTrigger", "Attack", 1, new Vector2(-1.2f, 0), new Vector2(1.5f, 2));
+        Attack(go, Make.Child(go, "BigZombieAttackTrigger"), enemy.enemyAnimator, "BigZombieAttackTrigger", "Attack", 1, new Vector2(-1.2f, 0), new Vector2(1.5f, 2));
         return go;
     }
 

@@ -130,11 +130,7 @@ public static class World1Boosters
         go.AddComponent<SpriteRenderer>().sprite = Make.Sprite("Rocket");
         go.AddComponent<AudioSource>().clip = Make.Clip("Rocket", 2);
         Rocket rocket = go.AddComponent<Rocket>();
-        rocket.blastEffect = Make.Prefab("RocketBlast");
-        rocket.blastEffect.tag = "Blast";
-        rocket.blastEffect.AddComponent<SpriteRenderer>().sprite = Make.Sprite("RocketBlast");
-        rocket.blastEffect.AddComponent<BoxCollider2D>().isTrigger = true;
-        rocket.blastEffect.GetComponent<BoxCollider2D>().size = new Vector2(3, 3);
+        rocket.blastEffect = World1Guns.Blast("RocketBlast", new Vector2(3, 3));
         return go;
     }
 }

@@ -6,7 +6,6 @@ public static class World1Guns
     public static void Build()
     {
         PlayerController player = Engine.Find("Player").GetComponent<PlayerController>();
-        player.bulletPrefab.AddComponent<SpriteRenderer>().sprite = Make.Sprite("Bullet");
         Shell(player.bulletShellPrefab, "BulletShell");
         Shell(player.bulletShellLeftPrefab, "BulletShellLeft");
         player.minigunBulletSpawn = World1Scene.Point("Player/MinigunSpawn", 1.2f, 0.1f);
@@ -15,7 +14,7 @@ public static class World1Guns
         player.dualGun2 = World1Scene.Point("Player/DualSpawn2", 0.7f, 0.1f);
         player.grenadeThrownPosition = World1Scene.Point("Player/GrenadeThrow", 0.5f, 0.8f);
         player.bazookaSpawnPoint = World1Scene.Point("Player/BazookaSpawn", 1.2f, 0.5f);
-        player.lasergunBullet = Projectile("LaserBullet", "Laser", new Vector2(0.6f, 0.2f));
+        player.lasergunBullet = World1Scene.Projectile("LaserBullet", "Laser", new Vector2(0.6f, 0.2f));
         GameObject saw = Make.Obj("Player/Gun/Chainsaw/Saw");
         saw.tag = "Chainsaw";
         BoxCollider2D sawCollider = saw.AddComponent<BoxCollider2D>();
@@ -48,19 +47,7 @@ public static class World1Guns
         shell.AddComponent<BulletShellAnimController>().bulletShellAnim = shell.AddComponent<Animator>();
     }
 
-    static GameObject Projectile(string name, string tag, Vector2 size)
-    {
-        GameObject go = Make.Prefab(name);
-        go.tag = tag;
-        go.AddComponent<SpriteRenderer>().sprite = Make.Sprite(name);
-        BoxCollider2D collider = go.AddComponent<BoxCollider2D>();
-        collider.isTrigger = true;
-        collider.size = size;
-        go.AddComponent<Rigidbody2D>();
-        return go;
-    }
-
-    static GameObject Blast(string name, Vector2 size)
+    public static GameObject Blast(string name, Vector2 size)
     {
         GameObject go = Make.Prefab(name);
         go.tag = "Blast";
@@ -97,7 +84,7 @@ public static class World1Guns
 
     static GameObject Ammo(string name, GameObject blast)
     {
-        GameObject go = Projectile(name, "Untagged", new Vector2(0.6f, 0.3f));
+        GameObject go = World1Scene.Projectile(name, "Untagged", new Vector2(0.6f, 0.3f));
         BazookaAmmo ammo = go.AddComponent<BazookaAmmo>();
         ammo.blastPrefab = blast;
         ammo.countdownTimeForBlast = 2;
