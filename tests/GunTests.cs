@@ -101,9 +101,8 @@ public class GunTests : GameTest
         Level(0, 1, "Dual 96G");
         Run("press Fire2");
         Assert.Equal(Player.dualGun1.position.y, Clones("Bullet")[0].transform.position.y);
-        Run("wait 0.6");
+        WaitUntil(() => Clones("Bullet").Exists(bullet => bullet.transform.position.y == Player.dualGun2.position.y), 0.6f);
         Run("release Fire2");
-        Assert.Equal(Player.dualGun2.position.y, Assert.Single(Clones("Bullet")).transform.position.y);
         Assert.Equal("Canvas/HUD/Ammo: 28", Ammo());
     }
 

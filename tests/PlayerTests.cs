@@ -106,6 +106,7 @@ public class PlayerTests : GameTest
     {
         Play(0, 1);
         ZombieInFront(25);
+        Player.playerHealth = 100;
         WaitUntil(() => Player.playerHealth < 100, 5);
         Assert.Equal(96, Player.playerHealth);
         Assert.True(Playing("PlayerHurt"));

@@ -181,7 +181,7 @@ namespace UnityEngine
 
         static void Send(Collider2D target, string message, object argument)
         {
-            if (!target || !target.gameObject.activeInHierarchy)
+            if (!target || !target.enabled || !target.gameObject.activeInHierarchy)
             {
                 return;
             }
