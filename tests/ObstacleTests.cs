@@ -68,9 +68,9 @@ public class ObstacleTests : GameTest
         Run("wait 0.1");
         Assert.Equal(50, barrier.hp);
 
-        Game.playerObj.transform.position += new Vector3(5, 0, 0);
-        barrier.hp = 5;
-        WaitUntil(() => barrier.hp <= 0, 40);
+        Game.playerObj.transform.position = barriers[1].transform.position + new Vector3(5, 0, 0);
+        System.Array.ForEach(barriers, b => b.hp = 5);
+        WaitUntil(() => System.Array.Exists(barriers, b => b.hp <= 0), 40);
         Run("wait 1.6");
         Assert.True(Game.failedPanel.activeSelf);
     }
@@ -90,6 +90,9 @@ public class ObstacleTests : GameTest
         Assert.Equal(4, grandpa.GetComponent<SortingGroup>().sortingOrder);
 
         grandpa.moveSpeed = 0;
+        GameObject zombie = null;
+        WaitUntil(() => (zombie = System.Array.Find(GameObject.FindGameObjectsWithTag("Enemy"), go => go.GetComponent<Enemy>().targetToFollow == grandpa.transform)) != null, 20);
+        System.Array.ForEach(GameObject.FindGameObjectsWithTag("Enemy"), go => go.SetActive(go == zombie));
         WaitUntil(() => grandpa.health < 100, 40);
         Assert.Equal(95, grandpa.health);
         Assert.True(grandpa.hpBar.gameObject.activeSelf);
