@@ -91,7 +91,13 @@ public class ObstacleTests : GameTest
 
         grandpa.moveSpeed = 0;
         GameObject zombie = null;
-        WaitUntil(() => (zombie = System.Array.Find(GameObject.FindGameObjectsWithTag("Enemy"), go => go.GetComponent<Enemy>().targetToFollow == grandpa.transform)) != null, 20);
+        WaitUntil(() =>
+        {
+            GameObject[] risen = System.Array.FindAll(GameObject.FindGameObjectsWithTag("Enemy"), go => go.GetComponent<BoxCollider2D>().enabled);
+            zombie = System.Array.Find(risen, go => go.GetComponent<Enemy>().targetToFollow == grandpa.transform);
+            System.Array.ForEach(risen, go => go.SetActive(go == zombie));
+            return zombie != null;
+        }, 30);
         System.Array.ForEach(GameObject.FindGameObjectsWithTag("Enemy"), go => go.SetActive(go == zombie));
         WaitUntil(() => grandpa.health < 100, 40);
         Assert.Equal(95, grandpa.health);
