@@ -99,6 +99,7 @@ public class ObstacleTests : GameTest
             return zombie != null;
         }, 30);
         System.Array.ForEach(GameObject.FindGameObjectsWithTag("Enemy"), go => go.SetActive(go == zombie));
+        grandpa.health = 100;
         WaitUntil(() => grandpa.health < 100, 40);
         Assert.Equal(95, grandpa.health);
         Assert.True(grandpa.hpBar.gameObject.activeSelf);

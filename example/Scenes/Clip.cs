@@ -21,4 +21,9 @@ public class Clip : MonoBehaviour
             end = Time.time + length;
         }
     }
+
+    void OnDisable()
+    {
+        hit.enabled = false;
+    }
 }
