@@ -71,6 +71,7 @@ public abstract class GameTest : IDisposable
         Transform player = GameObject.FindGameObjectWithTag("Player").transform;
         GameObject zombie = null;
         WaitUntil(() => (zombie = Array.Find(GameObject.FindGameObjectsWithTag("Enemy"), go => InFront(go.GetComponent<Enemy>(), player))) != null, seconds);
+        Game.enemySpawner.SetActive(false);
         Array.ForEach(GameObject.FindGameObjectsWithTag("Enemy"), go => go.SetActive(go == zombie));
         return zombie.GetComponent<Enemy>();
     }

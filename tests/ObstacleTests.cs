@@ -98,6 +98,7 @@ public class ObstacleTests : GameTest
             System.Array.ForEach(risen, go => go.SetActive(go == zombie));
             return zombie != null;
         }, 30);
+        Game.enemySpawner.SetActive(false);
         System.Array.ForEach(GameObject.FindGameObjectsWithTag("Enemy"), go => go.SetActive(go == zombie));
         grandpa.health = 100;
         WaitUntil(() => grandpa.health < 100, 40);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -95,6 +96,38 @@ public class PickupTests : GameTest
         }
         Run("wait 1");
         Assert.True(box == null);
+    }
+
+    class FirstChance : System.Random
+    {
+        public override int Next(int minValue, int maxValue)
+        {
+            return minValue;
+        }
+    }
+
+    [Fact]
+    public void ABoxBrokenUnderThePlayerHandsItsAmmoOverInTheFrameItDrops()
+    {
+        Play(0, 0);
+        Run("wait 6");
+        Game.enemySpawner.SetActive(false);
+        GameObject box = Object.Instantiate(Object.FindObjectOfType<EnvManager>().cylinderPrefab, Player.transform.position + new Vector3(0.5f, 0, 0), Quaternion.identity);
+        GameObject spawner = box.GetComponent<BoxDestroy>().pickUPSpawner;
+        int ammo = Player.bulletAmount;
+        Run("call Player PlayerController.Attack");
+        Run("wait 0.5");
+        Run("call Player PlayerController.Attack");
+        WaitUntil(() => spawner.activeSelf, 0.5f);
+        FieldInfo random = typeof(Random).GetField("random", BindingFlags.NonPublic | BindingFlags.Static);
+        object chance = random.GetValue(null);
+        random.SetValue(null, new FirstChance());
+        Engine.Step();
+        random.SetValue(null, chance);
+        Assert.Equal(0, spawner.GetComponent<PickUPSpawner>().chance);
+        Assert.Equal(ammo + 20, Player.bulletAmount);
+        Assert.Empty(Clones("AmmoPickup"));
+        Assert.DoesNotContain(Log, line => line.Contains("Exception"));
     }
 
     [Fact]

@@ -73,6 +73,21 @@ public class SceneryTests : GameTest
     }
 
     [Fact]
+    public void TheCameraWaitsAtItsLeftLimitAndFollowsThePlayerBackAcrossTheRoad()
+    {
+        Play(0, 0);
+        Run("wait 6");
+        Game.playerObj.transform.position = new Vector3(Game.playerObj.transform.position.x, -13.5f, 0);
+        Run("axis Horizontal -1");
+        WaitUntil(() => Game.playerObj.transform.position.x < -9, 10);
+        Assert.InRange(Camera.position.x, -3.6f, -3.4f);
+        Run("axis Horizontal 1");
+        WaitUntil(() => Game.playerObj.transform.position.x > 11, 20);
+        Assert.Equal(Game.playerObj.transform.position.x, Camera.position.x, 1);
+        Assert.Equal(-13.5f, Camera.position.y, 1);
+    }
+
+    [Fact]
     public void TheShakerShakesTheCameraAndPutsItBack()
     {
         Play(0, 0);

@@ -43,7 +43,7 @@ public class CameraFollow : MonoBehaviour
 
             }
 
-            if (transform.position.x > -3.5f)
+            if (target.transform.position.x > -3.5f)
             {
                 targetPos.x = target.transform.position.x * moveSpeed;
 

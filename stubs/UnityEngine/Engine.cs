@@ -156,12 +156,16 @@ namespace UnityEngine
                 action();
             }
             List<MonoBehaviour> behaviours = Behaviours();
-            foreach (MonoBehaviour b in behaviours)
+            Predicate<MonoBehaviour> due = b => !b.startCalled && b.enabled && b.awakeCalled && b.gameObject.activeInHierarchy;
+            for (List<MonoBehaviour> starting = behaviours.FindAll(due); starting.Count > 0; starting = Behaviours().FindAll(due))
             {
-                if (!b.startCalled && b.enabled && b.awakeCalled && b.gameObject.activeInHierarchy)
+                foreach (MonoBehaviour b in starting)
                 {
-                    b.startCalled = true;
-                    b.Send("Start");
+                    if (due(b))
+                    {
+                        b.startCalled = true;
+                        b.Send("Start");
+                    }
                 }
             }
             Physics2D.Simulate(contacts);
