@@ -112,8 +112,7 @@ public class PickupTests : GameTest
         Play(0, 0);
         Run("wait 6");
         Game.enemySpawner.SetActive(false);
-        GameObject box = Object.Instantiate(Object.FindObjectOfType<EnvManager>().cylinderPrefab, Player.transform.position + new Vector3(0.5f, 0, 0), Quaternion.identity);
-        GameObject spawner = box.GetComponent<BoxDestroy>().pickUPSpawner;
+        GameObject spawner = Near(Object.FindObjectOfType<EnvManager>().cylinderPrefab, 0.5f).GetComponent<BoxDestroy>().pickUPSpawner;
         int ammo = Player.bulletAmount;
         Run("call Player PlayerController.Attack");
         Run("wait 0.5");
