@@ -32,6 +32,7 @@ public class BackupTests : GameTest
             Assert.Contains("Canvas/Shop/Backup/" + line, lines);
         }
         Assert.DoesNotContain(lines, line => line.StartsWith("Canvas/Shop/Backup/Ninja/Cooldown/Hours"));
+        Assert.DoesNotContain(lines, line => line.EndsWith("/Select [SelectButton]"));
         float before = Get<float>("Canvas/Shop/Backup/Ninja", "Friend.remainingCooldownTime");
         Run("wait 2");
         Assert.InRange(before - Get<float>("Canvas/Shop/Backup/Ninja", "Friend.remainingCooldownTime"), 1.9f, 2.1f);
@@ -44,7 +45,10 @@ public class BackupTests : GameTest
 
         Run("call Canvas/Shop/Backup/Caveman Friend.SelectFriend");
         Assert.Equal("Caveman", PlayerPrefs.GetString("FriendSlot"));
-        Assert.Contains("Canvas/Shop/Backup/Caveman/Selected [SelectedButton]", Run("show"));
+        screen = Run("show");
+        Assert.Contains("Canvas/Shop/Backup/Caveman/Selected [SelectedButton]", screen);
+        Assert.Contains("Canvas/Shop/Backup/Ninja/Select [SelectButton]", screen);
+        Assert.DoesNotContain("Canvas/Shop/Backup/Rock/Select", screen);
     }
 
     [Fact]

@@ -12,7 +12,10 @@ public class BoosterTests : GameTest
     {
         string name = Configurations.Instance.boosterData[booster].name;
         Prepare(0, 0);
-        PlayerPrefs.SetInt("BOOSTER_" + name + "_AMOUNT", amount);
+        if (amount >= 0)
+        {
+            PlayerPrefs.SetInt("BOOSTER_" + name + "_AMOUNT", amount);
+        }
         Run("load MainMenu");
         Run("call Canvas MenuUI.ShowScreen 2");
         Run("call Canvas/Shop WeaponBoosterBackupButtonManager.SelectPanel 1");
@@ -57,6 +60,18 @@ public class BoosterTests : GameTest
         Assert.False(Active("Canvas/Boosters/Slot2/Holder"));
         Run("touch Canvas/Controls/Joystick 100 0");
         Assert.Equal(boosted / 2, DistanceInOneSecond(), 2);
+    }
+
+    [Fact]
+    public void ABoosterNeverBoughtKeepsItsConfiguredStockInTheLevelAndTheMenu()
+    {
+        Configurations.Instance.boosterData[5].amount = 2;
+        string boots = Equip(1, 5, -1);
+        Assert.Contains(boots + "/Amount: 2", Run("show"));
+        Run("load MainMenu");
+        Run("call Canvas MenuUI.ShowScreen 2");
+        Run("call Canvas/Shop WeaponBoosterBackupButtonManager.SelectPanel 1");
+        Assert.Contains("Canvas/Shop/Boosters/Slot1/Booster/Amount: 2", Run("show"));
     }
 
     [Theory]

@@ -70,6 +70,13 @@ public class FriendTests : GameTest
             Run("call " + bomb + " Flashbomb.Flash");
             Assert.True(Host.Object("Canvas/Blindflash").GetComponent<Animator>().GetBool("Flash"));
             Assert.Equal(1, Clones("FlashbombEffect").Count);
+            SupportCharacter rock = friend.GetComponent<SupportCharacter>();
+            rock.ammoAmount = 0;
+            Run("wait 3.2");
+            rock.FlashAttack();
+            Run("wait 1.7");
+            Assert.False(Player.flashbombActive);
+            Assert.Equal(0, rock.ammoAmount);
         }
         Component character = friend.GetComponent(name == "T101" ? "SupportCharacterT" : "SupportCharacter");
         character.GetType().GetField("health").SetValue(character, 5f);

@@ -78,7 +78,7 @@ public class GunTests : GameTest
     }
 
     [Theory]
-    [InlineData("Minigun", 100, 99)]
+    [InlineData("Minigun", 98, 98)]
     [InlineData("Lasergun", 40, 40)]
     [InlineData("Chainsaw", 19, 19)]
     public void HeldGunsSpendAmmoByTheirOwnRule(string gun, int held, int released)
@@ -91,7 +91,7 @@ public class GunTests : GameTest
         Run("release Fire2");
         Assert.Equal("Canvas/HUD/Ammo: " + released, Ammo());
         Assert.False(Player.chainsawCollider.enabled);
-        Assert.Equal(gun == "Minigun" ? 1 : 0, Clones("Bullet").Count);
+        Assert.Empty(Clones("Bullet"));
         Assert.Equal(gun == "Lasergun", Clones("LaserBullet").Exists(go => go.tag == "Laser"));
     }
 
@@ -124,6 +124,8 @@ public class GunTests : GameTest
         Run("wait 0.6");
         Run("release Fire2");
         Assert.Equal("Canvas/HUD/Ammo: 9", Ammo());
+        Assert.False(Player.playerAnimator.GetBool("Aim"));
+        Assert.Equal(2, Player.moveSpeed);
         Assert.True(Playing("Sniper"));
         Run("wait 0.1");
         GameObject shell = Clones("BulletShell")[0];

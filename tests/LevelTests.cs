@@ -73,6 +73,23 @@ public class LevelTests : GameTest
         Assert.Contains("Canvas/MissionPanel/Text: Escort Grandpa 30 meters", Run("show"));
     }
 
+    [Fact]
+    public void ASubMissionOfTheMainMissionsKindKeepsItsOwnTarget()
+    {
+        levelMissions missions = Configurations.Instance.worldData[0].levelData[2].levelMissions;
+        missions.mission3 = SubMissionType.TravelDistance;
+        missions.missionFloat3 = 10;
+        Play(0, 2);
+        Run("wait 6");
+        Run("touch Canvas/Controls/Joystick 100 50");
+        WaitUntil(() => Game.distanceCovered >= 12, 20);
+        Run("untouch Canvas/Controls/Joystick");
+        Run("wait 0.5");
+        Assert.Equal(Car.CarState.Stop, CarState);
+        Run("call GameManager GameManager.CheckMissionStatus");
+        Assert.True(PlayerPrefz.GetBool("WORLD_0LEVEL_2MISSION_2"));
+    }
+
     [Theory]
     [InlineData(0, 0)]
     [InlineData(0, 1)]

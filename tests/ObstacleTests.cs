@@ -45,8 +45,10 @@ public class ObstacleTests : GameTest
         Assert.Equal(0, tnt.GetComponent<TNT>().hp);
         Assert.Equal(0, box.boxHP);
         Assert.True(Playing("ObstacleDestroy"));
+        Assert.Equal(1, Game.obstaclesDestroyed);
         Run("wait 3.6");
         Assert.True(tnt == null);
+        Assert.True(box == null);
     }
 
     [Fact]
@@ -108,5 +110,7 @@ public class ObstacleTests : GameTest
         WaitUntil(() => grandpa.health <= 0, 10);
         Run("wait 3.1");
         Assert.True(Game.failedPanel.activeSelf);
+        Run("wait 1.5");
+        Assert.False(Playing("Lose"));
     }
 }

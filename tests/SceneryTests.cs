@@ -170,6 +170,9 @@ public class SceneryTests : GameTest
         Assert.True(Host.Object("ChopperSecond/Portal").activeSelf);
         Assert.True(Host.Object("ChopperSecond/Gfx/Fan").GetComponent<Animator>().enabled);
 
+        float down = At("Chopper").y;
+        Player.ChopperUp();
+        Assert.Equal(down + 5 * Time.deltaTime, At("Chopper").y, 3);
         ChopperUp up = Host.Object("Chopper").GetComponent<ChopperUp>();
         up.enabled = true;
         for (int frame = 0; up.enabled && frame < 600; frame++)

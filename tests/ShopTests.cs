@@ -72,6 +72,15 @@ public class ShopTests : GameTest
         Assert.DoesNotContain("Canvas/Shop/Upgrade/UpgradeButton", screen);
         Assert.Equal(1, PlayerPrefs.GetInt("GUN_M3 Gold_MAXED"));
         Assert.Equal(0, PlayerPrefs.GetInt("PlayerCash"));
+
+        Run("call Canvas/Shop/Guns/Gun10 WeaponItem.UpgradeWeaponButtonClick");
+        screen = Run("show");
+        Assert.DoesNotContain("Canvas/Shop/Upgrade/UpgradeButton", screen);
+        Assert.DoesNotContain("Canvas/Shop/Upgrade/ClipIncrease", screen);
+        Assert.DoesNotContain("Canvas/Shop/Upgrade/Cost", screen);
+        Run("call Canvas/Shop/Guns/Gun1 WeaponItem.UpgradeWeaponButtonClick");
+        Assert.True(Active("Canvas/Shop/Upgrade/CostImage"));
+        Assert.True(Active("Canvas/Shop/Upgrade/UpgradeButton"));
     }
 
     [Fact]

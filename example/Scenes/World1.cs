@@ -187,6 +187,8 @@ public static class World1Scene
         CoinSpawner coins = portal.coinSpawner.AddComponent<CoinSpawner>();
         coins.coinPrefab = coin;
         coins.minDistanceBetweenCoins = 3;
+        coins.maxDistanceBetweenCoins = 3;
+        coins.maxCoinsInOneLine = 20;
         portal.endEnemySpawner = Make.Obj("Car/EndEnemySpawner", false);
         EndStateEnemySpawner end = portal.endEnemySpawner.AddComponent<EndStateEnemySpawner>();
         end.selectedSpawnPoint = Point("Car/EndSpawnPoint", 15, 0);

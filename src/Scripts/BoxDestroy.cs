@@ -66,8 +66,16 @@ public class BoxDestroy : MonoBehaviour
         {
             boxHP = 0;
 
+            GameManager._instance.obstaclesDestroyed++;
+
             animator.SetTrigger("Blast");
             AudioManager._instance.PlaySound("ObstacleDestroy");
+
+            colliderBox.enabled = false;
+            spriteBox.enabled = false;
+            pickUPSpawner.SetActive(true);
+            boxSlider.gameObject.SetActive(false);
+            Destroy(gameObject, 1f);
         }
 
         if (col.gameObject.tag == "Bullet")

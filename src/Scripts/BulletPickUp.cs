@@ -44,6 +44,7 @@ public class BulletPickUp : MonoBehaviour
             player.flamethrowerBulletAmount += 20;
             
 
+            GetComponent<Collider2D>().enabled = false;
             Destroy(gameObject);
 
 

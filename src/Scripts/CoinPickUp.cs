@@ -34,6 +34,7 @@ public class CoinPickUp : MonoBehaviour
 
             Instantiate(effect, transform.position, Quaternion.identity);
 
+            GetComponent<Collider2D>().enabled = false;
             Destroy(gameObject);
 
         }

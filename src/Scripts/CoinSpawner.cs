@@ -18,10 +18,10 @@ public class CoinSpawner : MonoBehaviour
     public void SpawnCoins()
     {
         Vector3 currentSpawnPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-        for (int i = 0; i < 20; i++)
+        for (int i = 0; i < maxCoinsInOneLine; i++)
         {
             float currentRandomYPositions = randomYPositions[Random.Range(0, randomYPositions.Length)];
-            Vector3 nextPosition = new Vector3(currentSpawnPosition.x + minDistanceBetweenCoins, currentRandomYPositions, transform.position.z);
+            Vector3 nextPosition = new Vector3(currentSpawnPosition.x + Random.Range(minDistanceBetweenCoins, maxDistanceBetweenCoins), currentRandomYPositions, transform.position.z);
             Instantiate(coinPrefab, nextPosition, Quaternion.identity);
             currentSpawnPosition = nextPosition;
         }

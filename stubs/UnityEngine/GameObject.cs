@@ -404,5 +404,10 @@ namespace UnityEngine
         {
             invocations.Add(new Engine.Invocation(methodName, Time.time + time, repeatRate));
         }
+
+        public void CancelInvoke(string methodName)
+        {
+            invocations.RemoveAll(i => i.method == methodName);
+        }
     }
 }

@@ -43,7 +43,7 @@ public class EndStateEnemySpawner : MonoBehaviour
 
     public IEnumerator SpawnEnemies()
     {
-        int enemiesToSpawn = Random.Range(minEnemiesToSpawn, maxEnemiesToSpawn);
+        int enemiesToSpawn = Random.Range(minEnemiesToSpawn, maxEnemiesToSpawn + 1);
         for (int i = 0; i < enemiesToSpawn; i++)
         {
             yield return new WaitForSeconds(1);

@@ -237,6 +237,7 @@ public class Enemy : MonoBehaviour
 
             audioSources[i].Stop();
         }
+        CancelInvoke("InvokeBreathing");
     }
 
     void OnEnable()
@@ -320,7 +321,7 @@ public class Enemy : MonoBehaviour
 
     void InvokeBreathing()
     {
-        if (enemyHealth >= 0)
+        if (enemyHealth > 0)
         {
             this.PlaySound(breatheSound);
         }

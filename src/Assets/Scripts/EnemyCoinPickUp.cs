@@ -52,6 +52,7 @@ public class EnemyCoinPickUp : MonoBehaviour
 
             GameManager._instance.SaveCoins();
 
+            GetComponent<Collider2D>().enabled = false;
             Destroy(this.gameObject);
         }
     }

@@ -50,7 +50,7 @@ public class Grandpa : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D col)
     {
-        if (col.gameObject.tag == "EnemyAttack")
+        if (col.gameObject.tag == "EnemyAttack" && health > 0)
         {
             string zombieSfx = col.gameObject.GetComponentInParent<Enemy>().zombieAttackSound;
             col.gameObject.GetComponentInParent<Enemy>().PlaySound(zombieSfx);

@@ -203,12 +203,13 @@ public class GunDataManager : MonoBehaviour
         upgradePanelClipIncreaseAmount.text = "+" + currentWeapon.clipToIncrease.ToString();
         upgradePanelCostImage.sprite = Configurations.Instance.gunData[weaponItem.id].costImage;
         upgradePanelCostAmount.text = currentWeapon.cost.text;
-        _upgradeLevel = currentWeapon._upgradeLevel;
 
         upgradePanelDamageIncreaseAmount.gameObject.SetActive(true);
         upgradePanelClipIncreaseAmount.gameObject.SetActive(true);
-        upgradePanelCostAmount.gameObject.SetActive(true);
+        upgradePanelCostAmount.gameObject.SetActive(!currentWeapon.isMaxed);
+        upgradePanelCostImage.gameObject.SetActive(!currentWeapon.isMaxed);
         upgradeButton.SetActive(true);
+        _upgradeLevel = currentWeapon._upgradeLevel;
         upgradePanel.SetActive(true);
 
 

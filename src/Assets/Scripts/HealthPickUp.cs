@@ -27,6 +27,7 @@ public class HealthPickUp : MonoBehaviour
             AudioManager._instance.PlaySound("Heal");
             if (player.playerHealth > GameManager._instance.playerHP)
                 player.playerHealth = GameManager._instance.playerHP;
+            GetComponent<Collider2D>().enabled = false;
             Destroy(gameObject);
         }
     }

@@ -234,13 +234,13 @@ public class SupportCharacter : MonoBehaviour
                 Instantiate(leftFlashbombPrefab, flashbombThrowPosition.position, Quaternion.identity);
             }
             
+            ammoAmount -= 1;
+            if (ammoAmount <= 0) 
+            {
+                animator.SetTrigger("OutOfAmmo");
+            }
+            StartCoroutine(ActiveFlash());
         }
-        ammoAmount -= 1;
-        if (ammoAmount <= 0) 
-        {
-            animator.SetTrigger("OutOfAmmo");
-        }
-        StartCoroutine(ActiveFlash());
     }
 
     public void GunAttack()
@@ -317,7 +317,7 @@ public class SupportCharacter : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D col)
     {
 
-        if (col.gameObject.tag == "EnemyAttack")
+        if (col.gameObject.tag == "EnemyAttack" && health > 0)
         {
             var zombieAttackSound = col.gameObject.GetComponentInParent<Enemy>().zombieAttackSound;
             col.gameObject.GetComponentInParent<Enemy>().PlaySound(zombieAttackSound);

@@ -223,7 +223,7 @@ public class SupportCharacterT : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D col)
     {
-        if (col.gameObject.tag == "EnemyAttack")
+        if (col.gameObject.tag == "EnemyAttack" && health > 0)
         {
             string soundName = col.GetComponentInParent<Enemy>().zombieAttackSound;
             col.gameObject.GetComponentInParent<Enemy>().PlaySound(soundName);

@@ -25,6 +25,6 @@ public class Timer : MonoBehaviour
     {
         //Assigning value to the declared timer variable
         timer = seconds;
-        Update();
+        timerInInt = (int)timer;
     }
 }

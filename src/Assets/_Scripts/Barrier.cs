@@ -27,7 +27,7 @@ public class Barrier : MonoBehaviour
     {
         hpBar.value = hp;
 
-        if (Vector2.Distance(playerTransform.position, transform.position) < 1.5f && Time.time > repairTime && hp < maxHP)
+        if (Vector2.Distance(playerTransform.position, transform.position) < 1.5f && Time.time > repairTime && hp < maxHP && hp > 0)
         {
             RepairBarrier();
             animator.SetBool("Repair", true);

@@ -52,7 +52,7 @@ public class BigEnemy : MonoBehaviour
 
     void InvokeBreathing()
     {
-        if(enemyHealth >= 0)
+        if(enemyHealth > 0)
             PlaySound("ZombieBreathe3");
     }
     void Awake()

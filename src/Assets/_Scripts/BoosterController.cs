@@ -20,7 +20,7 @@ public class BoosterController : MonoBehaviour
         selectBooster = Configurations.Instance.equipBoosters[key].boosterID;
 
         if(selectBooster >= 0){
-            amount = PlayerPrefs.GetInt(string.Format("BOOSTER_{0}_AMOUNT", Configurations.Instance.boosterData[selectBooster].name));
+            amount = PlayerPrefs.GetInt(string.Format("BOOSTER_{0}_AMOUNT", Configurations.Instance.boosterData[selectBooster].name), Configurations.Instance.boosterData[selectBooster].amount);
         }
         
         if (selectBooster < 0 || amount < 1){

@@ -58,7 +58,7 @@ public class Boosters : MonoBehaviour
                     b.setActive = true;
                     b.activeOnSlot = boosterManager.key;
                 }
-                if (!b.setActive)
+                else if (b.activeOnSlot == boosterManager.key)
                 {
                     b.setActive = false;
                 }
@@ -83,7 +83,7 @@ public class Boosters : MonoBehaviour
                     b.setActive = true;
                     b.activeOnSlot = boosterManager.key;
                 }
-                if (!b.setActive)
+                else if (b.activeOnSlot == boosterManager.key)
                 {
                     b.setActive = false;
                 }
@@ -107,7 +107,7 @@ public class Boosters : MonoBehaviour
                     b.setActive = true;
                     b.activeOnSlot = boosterManager.key;
                 }
-                if (!b.setActive)
+                else if (b.activeOnSlot == boosterManager.key)
                 {
                     b.setActive = false;
                 }
@@ -131,7 +131,7 @@ public class Boosters : MonoBehaviour
                     b.setActive = true;
                     b.activeOnSlot = boosterManager.key;
                 }
-                if (!b.setActive)
+                else if (b.activeOnSlot == boosterManager.key)
                 {
                     b.setActive = false;
                 }
@@ -155,7 +155,7 @@ public class Boosters : MonoBehaviour
                     b.setActive = true;
                     b.activeOnSlot = boosterManager.key;
                 }
-                if (!b.setActive)
+                else if (b.activeOnSlot == boosterManager.key)
                 {
                     b.setActive = false;
                 }
@@ -179,7 +179,7 @@ public class Boosters : MonoBehaviour
                     b.setActive = true;
                     b.activeOnSlot = boosterManager.key;
                 }
-                if (!b.setActive)
+                else if (b.activeOnSlot == boosterManager.key)
                 {
                     b.setActive = false;
                 }
@@ -203,7 +203,7 @@ public class Boosters : MonoBehaviour
                     b.setActive = true;
                     b.activeOnSlot = boosterManager.key;
                 }
-                if (!b.setActive)
+                else if (b.activeOnSlot == boosterManager.key)
                 {
                     b.setActive = false;
                 }
@@ -227,7 +227,7 @@ public class Boosters : MonoBehaviour
                     b.setActive = true;
                     b.activeOnSlot = boosterManager.key;
                 }
-                if (!b.setActive)
+                else if (b.activeOnSlot == boosterManager.key)
                 {
                     b.setActive = false;
                 }
@@ -251,7 +251,7 @@ public class Boosters : MonoBehaviour
                     b.setActive = true;
                     b.activeOnSlot = boosterManager.key;
                 }
-                if (!b.setActive)
+                else if (b.activeOnSlot == boosterManager.key)
                 {
                     b.setActive = false;
                 }
@@ -275,7 +275,7 @@ public class Boosters : MonoBehaviour
                     b.setActive = true;
                     b.activeOnSlot = boosterManager.key;
                 }
-                if (!b.setActive)
+                else if (b.activeOnSlot == boosterManager.key)
                 {
                     b.setActive = false;
                 }

@@ -80,7 +80,7 @@ public class Weapon : MonoBehaviour
         requiredLevelText.text = playerLevelToUnlock.ToString();
         firstTimeRun = PlayerPrefs.GetInt("FirstTimeWeaponOpen");
         LoadFile();
-        if (unlocked || PlayerPrefs.GetInt("PlayerLevel") > playerLevelToUnlock)
+        if (unlocked || PlayerPrefs.GetInt("PlayerLevel") >= playerLevelToUnlock)
         {
             unlockButton.SetActive(false);
             unlockAmount.SetActive(false);

@@ -76,6 +76,7 @@ public class WeaponGuns : MonoBehaviour
             }
         }
 
+        totalEquipableGuns = 0;
         for (int i = 0; i < gunIds.Length; i++)
         {
             if (gunIds[i] >= 0)

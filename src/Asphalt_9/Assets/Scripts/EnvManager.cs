@@ -384,7 +384,7 @@ public class EnvManager : MonoBehaviour
 
             objectPos = new Vector2(xPos, yPos);
 
-            if ((Vector2.Distance(prevObjectPos, objectPos)) < minDistanceBetweenObjects)
+            while ((Vector2.Distance(prevObjectPos, objectPos)) < minDistanceBetweenObjects)
             {
                 xPos = UnityEngine.Random.Range((int)minXPos, (int)maxXPos);
                 yPos = UnityEngine.Random.Range((int)minYPos, (int)maxYPos);

@@ -88,7 +88,7 @@ public class Friend : MonoBehaviour
         else
         {
             selectedButton.SetActive(false);
-            selectButton.SetActive(true);
+            selectButton.SetActive(remainingCooldownTime <= 0);
         }
     }
 
@@ -125,7 +125,7 @@ public class Friend : MonoBehaviour
         else
         {
             selectedButton.SetActive(false);
-            selectButton.SetActive(true);
+            selectButton.SetActive(remainingCooldownTime <= 0);
         }
     }
 
@@ -143,7 +143,7 @@ public class Friend : MonoBehaviour
             speedupAmountObject.SetActive(false);
             speedupButton.SetActive(false);
             cooldownEffectImage.SetActive(false);
-            selectButton.SetActive(true);
+            selectButton.SetActive(!selectedButton.activeSelf);
         }
 
         DisplayCooldownTime();
@@ -184,7 +184,7 @@ public class Friend : MonoBehaviour
             else if (friend.friendName != friendName)
             {
                 friend.selectedButton.SetActive(false);
-                friend.selectButton.SetActive(true);
+                friend.selectButton.SetActive(friend.remainingCooldownTime <= 0);
             }
         }
     }

@@ -14,7 +14,6 @@ public class PlayerController : MonoBehaviour {
 		set 
 		{
 			Debug.LogWarning("Transform is setting");
-			transform = value;
 		}
 	}
 	/// <summary>
@@ -469,6 +468,9 @@ public class PlayerController : MonoBehaviour {
 			{
 				AWPAttack();
 				aimTime = 0;
+				playerAnimator.SetBool("Aim", false);
+				moveSpeed = 2;
+				playerAnimator.SetFloat("Speed", 1f);
 			}
 			else
 			{
@@ -614,7 +616,7 @@ public class PlayerController : MonoBehaviour {
 			chainsawCollider.enabled = false;
 		}
 		
-		if (CrossPlatformInputManager.GetButtonUp("Fire2") && WeaponGuns.activeGun == "Minigun" && 
+		if (CrossPlatformInputManager.GetButton("Fire2") && WeaponGuns.activeGun == "Minigun" && 
 		    MeleSelected == false && Time.time > minigunFireTime && playerHealth > 0)
 		{
 			if (robotActive)
@@ -808,7 +810,6 @@ public class PlayerController : MonoBehaviour {
 			chopperSpeed = 0;
 			return;
 		}
-		ChopperUp();
 	}
 	
 	/// <summary>

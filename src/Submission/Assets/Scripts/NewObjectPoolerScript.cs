@@ -66,6 +66,9 @@ public class NewObjectPoolerScript : MonoBehaviour
         if(willGrow)
         {
             GameObject obj = Instantiate(pooledObject);
+            alienYellowCount++;
+            obj.GetComponent<UnityEngine.Rendering.SortingGroup>().sortingOrder = alienYellowCount;
+            obj.SetActive(false);
             pooledObjects.Add(obj);
             return obj;
         }

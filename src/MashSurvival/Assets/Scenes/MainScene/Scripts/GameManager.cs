@@ -233,11 +233,12 @@ public class GameManager : MonoBehaviour
         {
             if(player.playerHealth <=0|| grandpa.GetComponent<Grandpa>().health <=0)
             {
-                if(playerDeathCheck == false)
+                if(playerDeathCheck == false && player.playerHealth > 0)
                 {
                     AudioManager._instance.PlaySound("Lose");
                     Invoke("MissionFailed", 3);
                     SaveCoins();
+                    playerDeathCheck = true;
                 }
                 
             }
@@ -404,13 +405,13 @@ public class GameManager : MonoBehaviour
                 PlayerData.Instance.timeToSpend = Configurations.Instance.worldData[LevelManager.worldId].levelData[LevelManager.levelId].levelMissions.missionFloat2;
                 break;
             case SubMissionType.TravelDistance:
-                distanceToCover = Configurations.Instance.worldData[LevelManager.worldId].levelData[LevelManager.levelId].levelMissions.missionFloat2;
+                PlayerData.Instance.distanceToBeCovered = Configurations.Instance.worldData[LevelManager.worldId].levelData[LevelManager.levelId].levelMissions.missionFloat2;
                 break;
             case SubMissionType.KillZombies:
-                enemiesToBeKilled = (int)Configurations.Instance.worldData[LevelManager.worldId].levelData[LevelManager.levelId].levelMissions.missionFloat2;
+                PlayerData.Instance.enemiesToBeKilled = (int)Configurations.Instance.worldData[LevelManager.worldId].levelData[LevelManager.levelId].levelMissions.missionFloat2;
                 break;
             case SubMissionType.HealthOfDependent:
-                PlayerData.Instance.healthToRemain = Configurations.Instance.worldData[LevelManager.worldId].levelData[LevelManager.levelId].levelMissions.missionFloat2;
+                PlayerData.Instance.dependentHealthToRemain = Configurations.Instance.worldData[LevelManager.worldId].levelData[LevelManager.levelId].levelMissions.missionFloat2;
                 break;
             case SubMissionType.DestroyObstacles:
                 PlayerData.Instance.obstaclesToBeDestroyed = (int)Configurations.Instance.worldData[LevelManager.worldId].levelData[LevelManager.levelId].levelMissions.missionFloat2;
@@ -432,13 +433,13 @@ public class GameManager : MonoBehaviour
                 PlayerData.Instance.timeToSpend = Configurations.Instance.worldData[LevelManager.worldId].levelData[LevelManager.levelId].levelMissions.missionFloat3;
                 break;
             case SubMissionType.TravelDistance:
-                distanceToCover = Configurations.Instance.worldData[LevelManager.worldId].levelData[LevelManager.levelId].levelMissions.missionFloat3;
+                PlayerData.Instance.distanceToBeCovered = Configurations.Instance.worldData[LevelManager.worldId].levelData[LevelManager.levelId].levelMissions.missionFloat3;
                 break;
             case SubMissionType.KillZombies:
-                enemiesToBeKilled = (int)Configurations.Instance.worldData[LevelManager.worldId].levelData[LevelManager.levelId].levelMissions.missionFloat3;
+                PlayerData.Instance.enemiesToBeKilled = (int)Configurations.Instance.worldData[LevelManager.worldId].levelData[LevelManager.levelId].levelMissions.missionFloat3;
                 break;
             case SubMissionType.HealthOfDependent:
-                PlayerData.Instance.healthToRemain = Configurations.Instance.worldData[LevelManager.worldId].levelData[LevelManager.levelId].levelMissions.missionFloat3;
+                PlayerData.Instance.dependentHealthToRemain = Configurations.Instance.worldData[LevelManager.worldId].levelData[LevelManager.levelId].levelMissions.missionFloat3;
                 break;
             case SubMissionType.DestroyObstacles:
                 PlayerData.Instance.obstaclesToBeDestroyed = (int)Configurations.Instance.worldData[LevelManager.worldId].levelData[LevelManager.levelId].levelMissions.missionFloat3;
@@ -612,21 +613,21 @@ public class GameManager : MonoBehaviour
                 break;
 
             case SubMissionType.TravelDistance:
-                if (DistanceCover() >= distanceToCover)
+                if (DistanceCover() >= PlayerData.Instance.distanceToBeCovered)
                 {
                     Mission2Done();
                 }
                 break;
 
             case SubMissionType.KillZombies:
-                if (enemiesKilled >= enemiesToBeKilled)
+                if (enemiesKilled >= PlayerData.Instance.enemiesToBeKilled)
                 {
                     Mission2Done();
                 }
                 break;
 
             case SubMissionType.HealthOfDependent:
-                if (grandpa.GetComponent<Grandpa>().health >= PlayerData.Instance.healthToRemain)
+                if (grandpa.GetComponent<Grandpa>().health >= PlayerData.Instance.dependentHealthToRemain)
                 {
                     Mission2Done();
                 }
@@ -686,21 +687,21 @@ public class GameManager : MonoBehaviour
                 break;
 
             case SubMissionType.TravelDistance:
-                if (DistanceCover() >= distanceToCover)
+                if (DistanceCover() >= PlayerData.Instance.distanceToBeCovered)
                 {
                     Mission3Done();
                 }
                 break;
 
             case SubMissionType.KillZombies:
-                if (enemiesKilled >= enemiesToBeKilled)
+                if (enemiesKilled >= PlayerData.Instance.enemiesToBeKilled)
                 {
                     Mission3Done();
                 }
                 break;
 
             case SubMissionType.HealthOfDependent:
-                if (grandpa.GetComponent<Grandpa>().health >= PlayerData.Instance.healthToRemain)
+                if (grandpa.GetComponent<Grandpa>().health >= PlayerData.Instance.dependentHealthToRemain)
                 {
                     Mission3Done();
                 }

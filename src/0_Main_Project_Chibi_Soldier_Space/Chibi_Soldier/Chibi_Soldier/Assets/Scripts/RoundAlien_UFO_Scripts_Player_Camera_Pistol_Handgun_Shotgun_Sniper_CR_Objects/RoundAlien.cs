@@ -21,6 +21,7 @@ public class RoundAlien : MonoBehaviour
 
         if (enemy.enemyHealth <= 0 && !callOnce)
         {
+            callOnce = true;
             if (enemy.laserHit)
             {
                 Destroy(gameObject, 3.6f);

@@ -11,8 +11,10 @@ public class PlayerData : MonoBehaviour
 
     internal string mainMission;
     internal float distanceToBeCovered = 0f;
+    internal int enemiesToBeKilled = 0;
     internal float timeToSpend = 0f;
     internal float healthToRemain = 0f;
+    internal float dependentHealthToRemain = 0f;
     public int tNTBoxesToDestroy = 0;
     public int blueCoinsToBeCollected = 0;
     internal int coinsToBeCollected = 0;
