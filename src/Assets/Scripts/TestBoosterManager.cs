@@ -50,7 +50,7 @@ public class TestBoosterManager : MonoBehaviour
         if (boosterSlot1 >= 0 && booster1Amount > 0)
         {
             boosterSlotItems[0].boosterImage.sprite = Configurations.Instance.boosterData[boosterSlot1].boosterImage;
-            boosterSlotItems[0].amountTXT.text = PlayerPrefs.GetInt(string.Format("BOOSTER_{0}_AMOUNT", Configurations.Instance.boosterData[boosterSlot1].name), Configurations.Instance.boosterData[boosterSlot1].amount).ToString();
+            boosterSlotItems[0].amountTXT.text = booster1Amount.ToString();
             boosterSlotItems[0].boosterSlot.SetActive(true);
         }
         else if(booster1Amount <= 0)
@@ -63,7 +63,7 @@ public class TestBoosterManager : MonoBehaviour
         if (boosterSlot2 >= 0 && booster2Amount > 0)
         {
             boosterSlotItems[1].boosterImage.sprite = Configurations.Instance.boosterData[boosterSlot2].boosterImage;
-            boosterSlotItems[1].amountTXT.text = PlayerPrefs.GetInt(string.Format("BOOSTER_{0}_AMOUNT", Configurations.Instance.boosterData[boosterSlot2].name), Configurations.Instance.boosterData[boosterSlot2].amount).ToString();
+            boosterSlotItems[1].amountTXT.text = booster2Amount.ToString();
             boosterSlotItems[1].boosterSlot.SetActive(true);
         }
         else if (booster2Amount <= 0)
@@ -76,7 +76,7 @@ public class TestBoosterManager : MonoBehaviour
         if (boosterSlot3 >= 0 && booster3Amount > 0)
         {
             boosterSlotItems[2].boosterImage.sprite = Configurations.Instance.boosterData[boosterSlot3].boosterImage;
-            boosterSlotItems[2].amountTXT.text = PlayerPrefs.GetInt(string.Format("BOOSTER_{0}_AMOUNT", Configurations.Instance.boosterData[boosterSlot3].name), Configurations.Instance.boosterData[boosterSlot3].amount).ToString();
+            boosterSlotItems[2].amountTXT.text = booster3Amount.ToString();
             boosterSlotItems[2].boosterSlot.SetActive(true);
         }
         else if (booster3Amount <= 0)
