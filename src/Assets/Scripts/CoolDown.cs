@@ -25,7 +25,7 @@ public class CoolDown : MonoBehaviour
     {
         coolTime -= Time.deltaTime;
 
-        cooldownEffect.fillAmount = (float)coolTime / (float)coolDownTime * 1;
+        cooldownEffect.fillAmount = coolTime / coolDownTime * 1;
 
         if (coolTime <= 0)
         {

@@ -12,9 +12,7 @@ public class CooldownTimeManager : MonoBehaviour
 
         var oldDate = System.DateTime.FromBinary(System.Convert.ToInt64(PlayerPrefs.GetString(saveLocation, "1")));
 
-        var sinceTime = ((float)currentDate.Subtract(oldDate).TotalSeconds);
-
-        return sinceTime;
+        return (float)currentDate.Subtract(oldDate).TotalSeconds;
     }
 
     public void SaveDate()

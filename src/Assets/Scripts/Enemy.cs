@@ -816,7 +816,7 @@ public class Enemy : MonoBehaviour
     {
         yield return new WaitForSeconds(0.1f);
 
-        GameObject _bloodSplats = Instantiate(bloodSplats, new Vector3(transform.position.x, transform.position.y - bloodSplatters_YPos, transform.position.z), Quaternion.identity) as GameObject;
+        GameObject _bloodSplats = Instantiate(bloodSplats, new Vector3(transform.position.x, transform.position.y - bloodSplatters_YPos, transform.position.z), Quaternion.identity);
         Destroy(_bloodSplats, 7f);
     }
 

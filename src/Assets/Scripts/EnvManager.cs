@@ -88,8 +88,8 @@ public class EnvManager : MonoBehaviour
 
         for (i = 0; i < decorationItemsNumber; i++)
         {
-            xPos = UnityEngine.Random.Range((int)minXPos, (int)maxXPos);
-            yPos = UnityEngine.Random.Range((int)minYPos, (int)maxYPos);
+            xPos = UnityEngine.Random.Range(minXPos, maxXPos);
+            yPos = UnityEngine.Random.Range(minYPos, maxYPos);
 
             objectPos = new Vector2(xPos, yPos);
 
@@ -97,8 +97,8 @@ public class EnvManager : MonoBehaviour
             {
                 while ((Vector2.Distance(prevObjectPos, objectPos)) < minDistanceBetweenObjects)
                 {
-                    xPos = UnityEngine.Random.Range((int)minXPos, (int)maxXPos);
-                    yPos = UnityEngine.Random.Range((int)minYPos, (int)maxYPos);
+                    xPos = UnityEngine.Random.Range(minXPos, maxXPos);
+                    yPos = UnityEngine.Random.Range(minYPos, maxYPos);
 
                     objectPos = new Vector2(xPos, yPos);
                 }
@@ -188,8 +188,8 @@ public class EnvManager : MonoBehaviour
 
         for (i = 0; i < decorationItemsNumber; i++)
         {
-            xPos = UnityEngine.Random.Range((int)minXPos, (int)maxXPos);
-            yPos = UnityEngine.Random.Range((int)minYPos, (int)maxYPos);
+            xPos = UnityEngine.Random.Range(minXPos, maxXPos);
+            yPos = UnityEngine.Random.Range(minYPos, maxYPos);
 
             objectPos = new Vector2(xPos, yPos);
 
@@ -197,8 +197,8 @@ public class EnvManager : MonoBehaviour
             {
                 while ((Vector2.Distance(prevObjectPos, objectPos)) < minDistanceBetweenObjects)
                 {
-                    xPos = UnityEngine.Random.Range((int)minXPos, (int)maxXPos);
-                    yPos = UnityEngine.Random.Range((int)minYPos, (int)maxYPos);
+                    xPos = UnityEngine.Random.Range(minXPos, maxXPos);
+                    yPos = UnityEngine.Random.Range(minYPos, maxYPos);
 
                     objectPos = new Vector2(xPos, yPos);
 
@@ -260,8 +260,8 @@ public class EnvManager : MonoBehaviour
 
         for (int i2 = 0; i2 < slotMachineNumber; i2++)
         {
-            xPos = UnityEngine.Random.Range((int)minXPos, (int)maxXPos);
-            yPos = UnityEngine.Random.Range((int)minYPos, (int)maxYPos);
+            xPos = UnityEngine.Random.Range(minXPos, maxXPos);
+            yPos = UnityEngine.Random.Range(minYPos, maxYPos);
 
             objectPos = new Vector2(xPos, yPos);
 
@@ -269,8 +269,8 @@ public class EnvManager : MonoBehaviour
             {
                 while ((Vector2.Distance(prevObjectPos, objectPos)) < minDistanceBetweenObjects)
                 {
-                    xPos = UnityEngine.Random.Range((int)minXPos, (int)maxXPos);
-                    yPos = UnityEngine.Random.Range((int)minYPos, (int)maxYPos);
+                    xPos = UnityEngine.Random.Range(minXPos, maxXPos);
+                    yPos = UnityEngine.Random.Range(minYPos, maxYPos);
 
                     objectPos = new Vector2(xPos, yPos);
                 }
@@ -308,8 +308,8 @@ public class EnvManager : MonoBehaviour
 
         for (i = 0; i < decorationItemsNumber; i++)
         {
-            xPos = UnityEngine.Random.Range((int)minXPos, (int)maxXPos);
-            yPos = UnityEngine.Random.Range((int)minYPos, (int)maxYPos);
+            xPos = UnityEngine.Random.Range(minXPos, maxXPos);
+            yPos = UnityEngine.Random.Range(minYPos, maxYPos);
 
             objectPos = new Vector2(xPos, yPos);
 
@@ -319,8 +319,8 @@ public class EnvManager : MonoBehaviour
             {
                 while ((Vector2.Distance(prevObjectPos, objectPos)) < minDistanceBetweenObjects)
                 {
-                    xPos = UnityEngine.Random.Range((int)minXPos, (int)maxXPos);
-                    yPos = UnityEngine.Random.Range((int)minYPos, (int)maxYPos);
+                    xPos = UnityEngine.Random.Range(minXPos, maxXPos);
+                    yPos = UnityEngine.Random.Range(minYPos, maxYPos);
 
                     objectPos = new Vector2(xPos, yPos);
                 }
@@ -379,15 +379,15 @@ public class EnvManager : MonoBehaviour
 
         for (int i2 = 0; i2 < tntBoxNumber; i2++)
         {
-            xPos = UnityEngine.Random.Range((int)minXPos, (int)maxXPos);
-            yPos = UnityEngine.Random.Range((int)minYPos, (int)maxYPos);
+            xPos = UnityEngine.Random.Range(minXPos, maxXPos);
+            yPos = UnityEngine.Random.Range(minYPos, maxYPos);
 
             objectPos = new Vector2(xPos, yPos);
 
             while ((Vector2.Distance(prevObjectPos, objectPos)) < minDistanceBetweenObjects)
             {
-                xPos = UnityEngine.Random.Range((int)minXPos, (int)maxXPos);
-                yPos = UnityEngine.Random.Range((int)minYPos, (int)maxYPos);
+                xPos = UnityEngine.Random.Range(minXPos, maxXPos);
+                yPos = UnityEngine.Random.Range(minYPos, maxYPos);
 
                 objectPos = new Vector2(xPos, yPos);
             }

@@ -137,7 +137,7 @@ public class SupportCharacter : MonoBehaviour
                         playerScaleChange.x *= -1;
                         transform.localScale = playerScaleChange;
 
-                        var localScale = (Vector2)ui.transform.localScale;
+                        Vector2 localScale = ui.transform.localScale;
                         localScale.x *= -1;
                         ui.transform.localScale = localScale;
                     }
@@ -149,7 +149,7 @@ public class SupportCharacter : MonoBehaviour
                         playerScaleChange.x *= -1;
                         transform.localScale = playerScaleChange;
 
-                        var localScale = (Vector2)ui.transform.localScale;
+                        Vector2 localScale = ui.transform.localScale;
                         localScale.x *= -1;
                         ui.transform.localScale = localScale;
                     }

@@ -797,7 +797,7 @@ public class GameManager : MonoBehaviour
 
     float HealthRemaining()
     {
-        return remHealth = (((float)player.playerHealth / playerHP) * 100); 
+        return remHealth = ((player.playerHealth / playerHP) * 100); 
     }
 
     void EnemiesKilled(int enemiesToKill)
