@@ -119,10 +119,10 @@ public class PickupTests : GameTest
         Run("call Player PlayerController.Attack");
         WaitUntil(() => spawner.activeSelf, 0.5f);
         FieldInfo random = typeof(Random).GetField("random", BindingFlags.NonPublic | BindingFlags.Static);
-        object chance = random.GetValue(null);
+        object original = random.GetValue(null);
         random.SetValue(null, new FirstChance());
         Engine.Step();
-        random.SetValue(null, chance);
+        random.SetValue(null, original);
         Assert.Equal(0, spawner.GetComponent<PickUPSpawner>().chance);
         Assert.Equal(ammo + 20, Player.bulletAmount);
         Assert.Empty(Clones("AmmoPickup"));

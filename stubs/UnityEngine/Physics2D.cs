@@ -21,10 +21,10 @@ namespace UnityEngine
 
         internal bool Overlaps(Vector2 min, Vector2 max)
         {
-            Vector2 a;
-            Vector2 b;
-            Bounds(out a, out b);
-            return a.x <= max.x && b.x >= min.x && a.y <= max.y && b.y >= min.y;
+            Vector2 ownMin;
+            Vector2 ownMax;
+            Bounds(out ownMin, out ownMax);
+            return ownMin.x <= max.x && ownMax.x >= min.x && ownMin.y <= max.y && ownMax.y >= min.y;
         }
 
         internal void Bounds(out Vector2 min, out Vector2 max)

@@ -85,7 +85,7 @@ public class Enemy : MonoBehaviour
     public void PlaySound(string name)
     {
         //search array for name of sound
-        Sound sound = System.Array.Find(AudioManager._instance.sounds, Sound => Sound.name == name);
+        Sound sound = System.Array.Find(AudioManager._instance.sounds, s => s.name == name);
 
         //look for free audio source, play sound
         for (int i = 0; i < audioSources.Length; i++)

@@ -352,21 +352,21 @@ public class GunDataManager : MonoBehaviour
             {
                 _upgradeLevel = 1;
                 currentWeapon._upgradeLevel = 1;
-                TestWeaponManager.Instance.currentGunSlot._isActive = 1;
+                TestWeaponManager.Instance.currentGunSlot._upgradeLevel = 1;
                 PlayerPrefs.SetInt(string.Format("GUN_{0}_UPGRADE_LEVEL",Configurations.Instance.gunData[currentWeapon.id].name), 1);
             }
         if (clipPercent >= 50 && clipPercent < 75)
         {
             _upgradeLevel = 2;
             currentWeapon._upgradeLevel = 2;
-            TestWeaponManager.Instance.currentGunSlot._isActive = 2;
+            TestWeaponManager.Instance.currentGunSlot._upgradeLevel = 2;
             PlayerPrefs.SetInt(string.Format("GUN_{0}_UPGRADE_LEVEL",Configurations.Instance.gunData[currentWeapon.id].name), 2);
         }
         if ( clipPercent == 100)
         {
             _upgradeLevel = 3;
             currentWeapon._upgradeLevel = 3;
-            TestWeaponManager.Instance.currentGunSlot._isActive = 3;
+            TestWeaponManager.Instance.currentGunSlot._upgradeLevel = 3;
             currentWeapon.isMaxed = true;
             upgradePanelCostAmount.gameObject.SetActive(false);
             upgradePanelCostImage.gameObject.SetActive(false);
@@ -415,7 +415,7 @@ public class GunDataManager : MonoBehaviour
             }
         }
         TestWeaponManager.Instance.currentGunSlot.gunSlotImage.sprite = Configurations.Instance.gunData[weaponItem.id].gunImage;
-        TestWeaponManager.Instance.currentGunSlot._isActive = weaponItem._upgradeLevel;
+        TestWeaponManager.Instance.currentGunSlot._upgradeLevel = weaponItem._upgradeLevel;
         TestWeaponManager.Instance.currentGunSlot.gunSlot.SetActive(true);
     }
     #endregion
@@ -435,7 +435,7 @@ public class GunDataManager : MonoBehaviour
                PlayerPrefs.SetString(string.Format("GUN_{0}_ACTIVE_ON_SLOT",Configurations.Instance.gunData[weaponItem.id].name), "");
                 
             TestWeaponManager.Instance.currentGunSlot.gunSlotImage.sprite = null;
-            TestWeaponManager.Instance.currentGunSlot._isActive = 0;
+            TestWeaponManager.Instance.currentGunSlot._upgradeLevel = 0;
             TestWeaponManager.Instance.currentGunSlot.gunSlot.SetActive(false);
         }
 

@@ -9,39 +9,39 @@ public class GunSlotItem : MonoBehaviour
     public Sprite[] spritesSP;
     public int id;
     
-    int isActive;
+    int upgradeLevel;
 
-    public int _isActive
+    public int _upgradeLevel
     {
         get
         {
-            return isActive;
+            return upgradeLevel;
         }
         set
         {
-            isActive = value;
-            if(isActive < 1)
+            upgradeLevel = value;
+            if(upgradeLevel < 1)
             {
                 gunSlotStars[0].sprite = spritesSP[0];
                 gunSlotStars[1].sprite = spritesSP[0];
                 gunSlotStars[2].sprite = spritesSP[0];
 
             }
-            else if(isActive == 1)
+            else if(upgradeLevel == 1)
             {
                 gunSlotStars[0].sprite = spritesSP[1];
                 gunSlotStars[1].sprite = spritesSP[0];
                 gunSlotStars[2].sprite = spritesSP[0];
 
             }
-            else if(isActive == 2)
+            else if(upgradeLevel == 2)
             {
                 gunSlotStars[0].sprite = spritesSP[1];
                 gunSlotStars[1].sprite = spritesSP[1];
                 gunSlotStars[2].sprite = spritesSP[0];
 
             }
-            else if(isActive == 3)
+            else if(upgradeLevel == 3)
             {
                 gunSlotStars[0].sprite = spritesSP[1];
                 gunSlotStars[1].sprite = spritesSP[1];

@@ -133,9 +133,9 @@ public class SupportCharacter : MonoBehaviour
                     {
                         facingRight = !facingRight;
 
-                        Vector2 playerScaleChange = transform.localScale;
-                        playerScaleChange.x *= -1;
-                        transform.localScale = playerScaleChange;
+                        Vector2 scale = transform.localScale;
+                        scale.x *= -1;
+                        transform.localScale = scale;
 
                         Vector2 localScale = ui.transform.localScale;
                         localScale.x *= -1;
@@ -145,9 +145,9 @@ public class SupportCharacter : MonoBehaviour
                     {
                         facingRight = !facingRight;
 
-                        Vector2 playerScaleChange = transform.localScale;
-                        playerScaleChange.x *= -1;
-                        transform.localScale = playerScaleChange;
+                        Vector2 scale = transform.localScale;
+                        scale.x *= -1;
+                        transform.localScale = scale;
 
                         Vector2 localScale = ui.transform.localScale;
                         localScale.x *= -1;

@@ -63,10 +63,10 @@ public class PlayerController : MonoBehaviour {
 	/// <summary>
 	/// Called by buttons
 	/// </summary>
-	public void SetAttack(bool id)
+	public void SetAttack(bool meleSelected)
 	{
 		playerAnimator.SetBool("GunHold", false);
-		MeleSelected = id;
+		MeleSelected = meleSelected;
 		if (MeleSelected) Attack1();
 	}
 

@@ -178,7 +178,7 @@ public class LuckySlots : MonoBehaviour
 
     private void BoosterPrize()
     {
-        int boosterAmount = UnityEngine.Random.Range(0, 10);
+        int boosterTag = UnityEngine.Random.Range(0, 10);
 
         string name = null;
         string key = null;
@@ -186,7 +186,7 @@ public class LuckySlots : MonoBehaviour
 
         foreach (BoosterPrizeData p in boosterPrizes)
         {
-            if (p.tag == boosterAmount)
+            if (p.tag == boosterTag)
             {
                 name = p.name;
                 key = p.key;
@@ -211,14 +211,14 @@ public class LuckySlots : MonoBehaviour
 
     private void CashPrize()
     {
-        int cashAmount = UnityEngine.Random.Range(0, 4);
+        int cashTag = UnityEngine.Random.Range(0, 4);
         int amount = 0;
 
         Sprite image = null;
 
         foreach (CashPrizeData p in cashPrizes)
         {
-            if (p.tag == cashAmount)
+            if (p.tag == cashTag)
             {
                 amount = p.amount;
                 image = p.image;
@@ -244,14 +244,14 @@ public class LuckySlots : MonoBehaviour
 
     private void GoldCoinPrize()
     {
-        int golddAmount = UnityEngine.Random.Range(0, 3);
+        int goldTag = UnityEngine.Random.Range(0, 3);
         int amount = 0;
 
         Sprite image = null;
         
         foreach (GoldPrizeData p in goldPrizes)
         {
-            if (p.tag == golddAmount)
+            if (p.tag == goldTag)
             {
                 amount = p.amount;
                 image = p.image;

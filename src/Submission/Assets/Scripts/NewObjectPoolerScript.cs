@@ -23,10 +23,10 @@ public class NewObjectPoolerScript : MonoBehaviour
         pooledObjects = new List<GameObject>();
         for (int i = 0; i < pooledAmount; i++)
         {
-            int poolCapacity = 0;
-            poolCapacity = Random.Range(0, 3);
+            int prefabIndex = 0;
+            prefabIndex = Random.Range(0, 3);
 
-            switch (poolCapacity)
+            switch (prefabIndex)
             {
                 case 0:
                     GameObject obj = Instantiate(pooledObject);
